@@ -1,0 +1,32 @@
+namespace ServiceLibrary
+{
+    /// <summary>
+    /// Values are fixed hexadecimal codes compared against device data, so existing numbers must
+    /// not be renumbered or reordered. CHIPSET_FAMILY_UNKNOWN is zero, which is also the default
+    /// for an unset field. New families should take the next unused code after 0x14.
+    /// </summary>
+    public enum GRAPHICS_FAMILY
+    {
+        CHIPSET_FAMILY_UNKNOWN = 0x00000000,
+        CHIPSET_FAMILY_ALMADOR_M = 0x00000001,
+        CHIPSET_FAMILY_BROOKDALE_G = 0x00000002,
+        CHIPSET_FAMILY_MONTARAG_M = 0x00000003,
+        CHIPSET_FAMILY_SPRINGDALE_G = 0x00000004,
+        CHIPSET_FAMILY_GRANTSDALE_G = 0x00000005,
+        CHIPSET_FAMILY_ALVISO_G = 0x00000006,
+        CHIPSET_FAMILY_LAKEPORT_G = 0x00000007,
+        CHIPSET_FAMILY_CALISTOGA_G = 0x00000008,
+        CHIPSET_FAMILY_BROADWATER_G = 0x00000009,
+        CHIPSET_FAMILY_CRESTLINE_G = 0x0000000A,
+        CHIPSET_FAMILY_BEARLAKE_B = 0x0000000B,
+        CHIPSET_FAMILY_CANTIGA = 0x0000000C,
+        CHIPSET_FAMILY_EAGLELAKE = 0x0000000D,
+        CHIPSET_FAMILY_IRONLAKE_DESKTOP = 0x0000000E,
+        CHIPSET_FAMILY_IRONLAKE_MOBILE = 0x0000000F,
+        CHIPSET_FAMILY_GT_DESKTOP = 0x00000010,
+        CHIPSET_FAMILY_CLV_MOBILE = 0x00000011,
+        CHIPSET_FAMILY_GT_MOBILE = 0x00000012,
+        CHIPSET_FAMILY_IVYB_DESKTOP = 0x00000013,
+        CHIPSET_FAMILY_IVYB_MOBILE = 0x00000014,
+    }
+}
