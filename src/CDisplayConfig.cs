@@ -224,8 +224,8 @@ namespace ServiceLibrary
                 for (int i = 0; i < reqTopology.U32NumOfPaths; i++)
                 {
                     modeEnumArgs.systemTopology.pSafePathInfo[i].dwTargetId = reqTopology.PathInfo[i].TargetDevice.U32DeviceID;
-                    modeEnumArgs.systemTopology.pSafePathInfo[i].eModeInfoType = reqTopology.PathInfo[i].EModeInfoType;
-                    modeEnumArgs.systemTopology.pSafePathInfo[i].eImpOrdinal = reqTopology.PathInfo[i].EImpOrdinal;
+                    modeEnumArgs.systemTopology.pSafePathInfo[i].eModeInfoType = (CUI_MODE_INFO_TYPE)reqTopology.PathInfo[i].EModeInfoType;
+                    modeEnumArgs.systemTopology.pSafePathInfo[i].eImpOrdinal = (CUI_IMP_ORDINAL)reqTopology.PathInfo[i].EImpOrdinal;
                     // In extended desktop each path gets its own source index (0, 1, 2, and so
                     // on). In every other view all paths share source 0.
                     if (eViewType.EXTENDED_DESKTOP == reqTopology.OpMode.ViewType)
@@ -382,7 +382,7 @@ namespace ServiceLibrary
                         CPathInfo currPathInfo = new CPathInfo();
                         currPathInfo.U32SourceID = CurConfig.systemTopology.pSafePathInfo[PipeIndex].dwSourceId;
                         currPathInfo.TargetDevice.U32DeviceID = CurConfig.systemTopology.pSafePathInfo[PipeIndex].dwTargetId;
-                        currPathInfo.EImpOrdinal = CurConfig.systemTopology.pSafePathInfo[PipeIndex].eImpOrdinal;
+                        currPathInfo.EImpOrdinal = (Imp_Ordinal)CurConfig.systemTopology.pSafePathInfo[PipeIndex].eImpOrdinal;
                         currPathInfo.currentMode.U16HzRes = CurConfig.systemTopology.pSafePathInfo[PipeIndex].modeInfo.wSourceX;
                         currPathInfo.currentMode.U16VtRes = CurConfig.systemTopology.pSafePathInfo[PipeIndex].modeInfo.wSourceY;
                         currPathInfo.currentMode.U16RefreshRate = CurConfig.systemTopology.pSafePathInfo[PipeIndex].modeInfo.wRefreshRate;
@@ -466,11 +466,11 @@ namespace ServiceLibrary
                         }
                         else
                         {
-                            OptimalSysConfig.systemTopology.pSafePathInfo[i].eModeInfoType = OptTopology.PathInfo[i].EModeInfoType;
+                            OptimalSysConfig.systemTopology.pSafePathInfo[i].eModeInfoType = (CUI_MODE_INFO_TYPE)OptTopology.PathInfo[i].EModeInfoType;
                         }
                         OptimalSysConfig.systemTopology.pSafePathInfo[i].dwSourceId = OptTopology.PathInfo[i].U32SourceID;
                         OptimalSysConfig.systemTopology.pSafePathInfo[i].dwTargetId = OptTopology.PathInfo[i].TargetDevice.U32DeviceID;
-                        OptimalSysConfig.systemTopology.pSafePathInfo[i].eImpOrdinal = OptTopology.PathInfo[i].EImpOrdinal;
+                        OptimalSysConfig.systemTopology.pSafePathInfo[i].eImpOrdinal = (CUI_IMP_ORDINAL)OptTopology.PathInfo[i].EImpOrdinal;
                         OptimalSysConfig.systemTopology.pSafePathInfo[i].modeInfo.wSourceX = OptTopology.PathInfo[i].currentMode.U16HzRes;
                         OptimalSysConfig.systemTopology.pSafePathInfo[i].modeInfo.wSourceY = OptTopology.PathInfo[i].currentMode.U16VtRes;
                         OptimalSysConfig.systemTopology.pSafePathInfo[i].modeInfo.wRefreshRate = OptTopology.PathInfo[i].currentMode.U16RefreshRate;

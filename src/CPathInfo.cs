@@ -110,8 +110,8 @@ namespace ServiceLibrary
         {
             COMPath.dwTargetId = TargetDevice.U32DeviceID;
             COMPath.dwSourceId = u32SourceID;
-            COMPath.eImpOrdinal = EImpOrdinal;
-            COMPath.eModeInfoType = EModeInfoType;
+            COMPath.eImpOrdinal = (IGFXDEVLib.CUI_IMP_ORDINAL)EImpOrdinal;
+            COMPath.eModeInfoType = (IGFXDEVLib.CUI_MODE_INFO_TYPE)EModeInfoType;
             COMPath.iBottom = Position.IBottom;
             COMPath.iLeft = Position.ILeft;
             COMPath.iRight = Position.IRight;

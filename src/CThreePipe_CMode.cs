@@ -136,7 +136,7 @@ namespace ServiceLibrary
             COMMode.wColorBPP = U16PixelDepth;
             // Interlaced is written as INTERLACED to bIsProgressive; this maps the other way from
             // the bool read in CMode.
-            COMMode.bIsProgressive = BInterlaceFlag ? _CUI_SCAN_LINE_ORDER.INTERLACED : _CUI_SCAN_LINE_ORDER.PROGRESSIVE;
+            COMMode.bIsProgressive = BInterlaceFlag ? _CUI_SCAN_LINE_ORDER.CUI_SCAN_LINE_ORDER_INTERLACED : _CUI_SCAN_LINE_ORDER.CUI_SCAN_LINE_ORDER_PROGRESSIVE;
             COMMode.wRotation = U16Rotation;
         }
     }

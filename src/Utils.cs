@@ -642,6 +642,11 @@ namespace ServiceLibrary
         public const int AS_CUSTOM = 0x08;
         public const int AS_MDS = 0x40;
 
+        public enum CUI_DISPLAY_COMPENSATION_ASPECT_RATIO
+        {
+            CUI_DISPLAY_COMPENSATION_ASPECT_RATIO_CUSTOMIZE = AS_CUSTOM
+        }
+
         // Rotation values
         public const int CUI_ROTATION_0 = 0;
         public const int CUI_ROTATION_90 = 1;
