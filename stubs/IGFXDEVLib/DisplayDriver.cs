@@ -15,6 +15,7 @@ namespace IGFXDEVLib
         private const CUI_MODE_INFO_TYPE OPTIMAL_MODE_QUERIED = (CUI_MODE_INFO_TYPE)6;
 
         private static readonly Dictionary<Guid, object> held = new Dictionary<Guid, object>();
+        private static readonly Dictionary<Guid, object> asked = new Dictionary<Guid, object>();
 
         /// <summary>
         /// The host's part: makes data the device's answer for dataId.
@@ -35,19 +36,31 @@ namespace IGFXDEVLib
         }
 
         /// <summary>
-        /// The host's part: forgets everything held.
+        /// The host's part: the request last sent to GetDeviceData for dataId, or null.
+        /// </summary>
+        public static object Asked(Guid dataId)
+        {
+            object request;
+            asked.TryGetValue(dataId, out request);
+            return request;
+        }
+
+        /// <summary>
+        /// The host's part: forgets everything held and asked.
         /// </summary>
         public static void Clear()
         {
             held.Clear();
+            asked.Clear();
         }
 
         /// <summary>
-        /// Hands back the object held for dataId; false when none is held.
+        /// Takes the request, then hands back the object held for dataId; false when none is held.
         /// </summary>
         public bool GetDeviceData(Guid dataId, ref object data)
         {
             object answer;
+            asked[dataId] = data;
             if (!held.TryGetValue(dataId, out answer))
             {
                 return false;

@@ -1,0 +1,66 @@
+using IGFXDEVLib;
+using Xunit;
+
+// The driver stand-in's state is static: tests that load it must not run side by side.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace ServiceLibrary.Tests
+{
+    /// <summary>
+    /// Starts each test with a device that holds nothing, and builds what the device answers.
+    /// </summary>
+    public abstract class DriverTest
+    {
+        protected DriverTest()
+        {
+            DisplayDriver.Clear();
+        }
+
+        protected static CUI_MODE_INFO Mode(ushort x, ushort y, ushort refreshRate, bool interlaced = false)
+        {
+            return new CUI_MODE_INFO
+            {
+                wSourceX = x,
+                wSourceY = y,
+                wRefreshRate = refreshRate,
+                wColorBPP = 32,
+                bIsProgressive = interlaced ? _CUI_SCAN_LINE_ORDER.CUI_SCAN_LINE_ORDER_INTERLACED : _CUI_SCAN_LINE_ORDER.CUI_SCAN_LINE_ORDER_PROGRESSIVE
+            };
+        }
+
+        protected static Utils.CUIVIDEO_MODE VideoMode(ushort x, ushort y, ushort refreshRate, ushort bpp = 32, bool interlaced = false)
+        {
+            return new Utils.CUIVIDEO_MODE { vmHzRes = x, vmVtRes = y, vmRefreshRate = refreshRate, vmPixelDepth = bpp, InterlaceFlag = (ushort)(interlaced ? 1 : 0) };
+        }
+
+        /// <summary>
+        /// A mode list of 1920x1080 at 60 and 50 Hz and 1280x1024 at 60 and 75 Hz, grouped by
+        /// resolution as the driver lists them, with 1920x1080 at 60 Hz as its optimal mode.
+        /// </summary>
+        protected static void HoldModeList()
+        {
+            DisplayDriver.Hold(Utils.ModeEnumArgsGuid, new CUI_MODE_ENUM_ARGS
+            {
+                dwFlags = 5,
+                dwNumOfModes = 4,
+                pSafeModeInfo = new[] { Mode(1920, 1080, 60), Mode(1920, 1080, 50), Mode(1280, 1024, 60), Mode(1280, 1024, 75) },
+                optimalMode = Mode(1920, 1080, 60)
+            });
+        }
+
+        /// <summary>
+        /// An extended desktop of a notebook panel (primary, 1920x1080 at 60 Hz) and a digital
+        /// display to its right (secondary, 1280x1024 at the given rate).
+        /// </summary>
+        protected static CTopology TwoDisplayTopology(ushort secondRefreshRate = 60)
+        {
+            CTopology topology = new CTopology();
+            topology.OpMode.ViewType = eViewType.EXTENDED_DESKTOP;
+            topology.AddPath(Utils.CUIDEVICE_LFP1, new CThreePipe_CMode { U16HzRes = 1920, U16VtRes = 1080, U16RefreshRate = 60, U16PixelDepth = 32 });
+            topology.AddPath(Utils.CUIDEVICE_DFP1, new CThreePipe_CMode { U16HzRes = 1280, U16VtRes = 1024, U16RefreshRate = secondRefreshRate, U16PixelDepth = 32 });
+            topology.AssigImpOrdinal();
+            topology.AssignDefaultPosition();
+            return topology;
+        }
+    }
+}
