@@ -8,7 +8,7 @@ namespace ServiceLibrary.Tests
     /// <summary>
     /// The CDisplayConfig jobs, run through IgfxDev to the driver stand-in and back.
     /// </summary>
-    public class DisplayConfigTests : DriverTest
+    public class DisplayConfigTests : HostTest
     {
         private readonly CDisplayConfig display = new CDisplayConfig();
 

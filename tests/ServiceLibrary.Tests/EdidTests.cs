@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using IGFXDEVLib;
+using Microsoft.Win32;
 using Xunit;
 using static ServiceLibrary.CEDID;
 
@@ -9,7 +10,7 @@ namespace ServiceLibrary.Tests
     /// <summary>
     /// Reading an EDID from the driver stand-in and decoding it.
     /// </summary>
-    public class EdidTests : DriverTest
+    public class EdidTests : HostTest
     {
         /// <summary>
         /// A version 1.3 EDID of a digital 52 x 29 cm monitor, maker code ABC, product 0x1234,
@@ -78,6 +79,23 @@ namespace ServiceLibrary.Tests
             Assert.Equal(5u, block.GetEDIDModes(modes));
             Assert.Equal(new[] { "640x480@60", "800x600@60", "1024x768@60", "1280x1024@60", "1920x1080@60" },
                 modes.Modes.Select(m => m.U16HzRes + "x" + m.U16VtRes + "@" + m.U16RefreshRate));
+        }
+
+        [Fact]
+        public void NamesTheMonitorFromTheRegistry()
+        {
+            CEDID_V1_Block block = ReadMonitorEdid();
+            Assert.Equal("", block.GetName());
+
+            const string description = "@monitor.inf,%abc1234%;Test Monitor (Digital)";
+            using (RegistryKey instance = Registry.LocalMachine.CreateSubKey(@"System\CurrentControlSet\Enum\Display\ABC1234\5&1234&0&UID4352"))
+            {
+                instance.SetValue("DeviceDesc", description);
+            }
+
+            // From the sixth Windows version on, the name is the part after the inf reference.
+            string expected = Utils.IsRunningOnVista() ? "Test Monitor  Digital " : "@monitor.inf,%abc1234%;Test Monitor  Digital ";
+            Assert.Equal(expected, block.GetName());
         }
 
         [Fact]

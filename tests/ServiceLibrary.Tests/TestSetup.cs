@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using IGFXDEVLib;
 using Xunit;
 
@@ -7,11 +9,32 @@ using Xunit;
 namespace ServiceLibrary.Tests
 {
     /// <summary>
-    /// Starts each test with a device that holds nothing, and builds what the device answers.
+    /// The host's part. Once per process, before the library first reads them: a Windows folder
+    /// of the tests' own (SystemRoot) whose system32 holds the library's resource set, and a
+    /// registry of their own (MONO_REGISTRY_PATH) that has the resources key. Each test starts
+    /// with a device that holds nothing; the helpers build what the device answers.
     /// </summary>
-    public abstract class DriverTest
+    public abstract class HostTest
     {
-        protected DriverTest()
+        protected static readonly string SystemFolder;
+
+        /// <summary>
+        /// The key Utils.ResourceManagerClass reads string overrides from, beside the service key.
+        /// </summary>
+        protected static readonly string ResourcesKey = Utils.ServiceRegPath.Replace("igfxsrvc", @"igfxcfg\resources");
+
+        static HostTest()
+        {
+            string root = Path.Combine(Path.GetTempPath(), "ServiceLibrary.Tests." + Guid.NewGuid().ToString("N"));
+            SystemFolder = Path.Combine(root, "system32");
+            Directory.CreateDirectory(Path.Combine(SystemFolder, "drivers"));
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Gfxres.en-US.resources"), Path.Combine(SystemFolder, "Gfxres.en-US.resources"));
+            Environment.SetEnvironmentVariable("SystemRoot", root);
+            Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(root, "registry"));
+            Microsoft.Win32.Registry.LocalMachine.CreateSubKey(ResourcesKey).Close();
+        }
+
+        protected HostTest()
         {
             DisplayDriver.Clear();
         }
