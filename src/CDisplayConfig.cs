@@ -118,6 +118,7 @@ namespace ServiceLibrary
                     ValArgs.U32Error = configModeArgsOut.dwError;
                     if (1 == configModeArgsOut.dwError)
                     {
+                        returnValue = true;
                         // Per-pipe results are appended, not replaced. Reusing the same ValArgs
                         // across calls keeps earlier results in validateError.
                         for (int i = 0; i < configModeArgsOut.dwValidateError.Length; i++)

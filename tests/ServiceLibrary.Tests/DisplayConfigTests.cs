@@ -314,7 +314,7 @@ namespace ServiceLibrary.Tests
             HoldModeList();
 
             valid.validateError.Clear();
-            display.ValidateMode(ref valid);
+            Assert.True(display.ValidateMode(ref valid));
             Assert.Equal(1u, valid.U32Error);
             Assert.Equal(new uint[] { 1, 1 }, valid.validateError);
 
