@@ -1797,8 +1797,8 @@ namespace ServiceLibrary
             {
                 Boolean bComparisonResult = true;
                 if ( (ComparisonData.u32TvStandard != u32TvStandard)
-                    && (ComparisonData.u32OverScanX != u32OverScanX)
-                    && (ComparisonData.u32OverScanY != u32OverScanY)
+                    || (ComparisonData.u32OverScanX != u32OverScanX)
+                    || (ComparisonData.u32OverScanY != u32OverScanY)
                     )
                 {
                     bComparisonResult = false;

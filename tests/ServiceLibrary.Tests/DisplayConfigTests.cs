@@ -94,6 +94,9 @@ namespace ServiceLibrary.Tests
             Assert.True(readBack.CompareSysConfig(config));
             Assert.Equal(1, readBack.GetDevIndexInCfg(Utils.CUIDEVICE_TV1));
             Assert.Equal(-1, readBack.GetDevIndexInCfg(Utils.CUIDEVICE_DFP1));
+            readBack.DispCfg[1].TVParam.u32TvStandard = 2;
+            Assert.False(readBack.CompareSysConfig(config));
+            readBack.DispCfg[1].TVParam.u32TvStandard = 1;
             readBack.DispCfg[0].Resolution.U16RefreshRate = 75;
             Assert.False(readBack.CompareSysConfig(config));
         }
