@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.InteropServices;
 
 namespace ServiceLibrary
 {
@@ -122,15 +123,24 @@ namespace ServiceLibrary
             return br;
         }
 
+        [StructLayout(LayoutKind.Sequential)]
         public class CEDID_V1_Mapping
         {
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
             public byte[] byEDID_Header = new byte[8];
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 10)]
             public byte[] byEDID_ProductInfo = new byte[10];
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 2)]
             public byte[] byEDID_EDIDVersion = new byte[2];
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 5)]
             public byte[] byEDID_BasicParams = new byte[5];
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 10)]
             public byte[] byEDID_ColorChars = new byte[10];
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 3)]
             public byte[] byEDID_EstablishedRates = new byte[3];
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 16)]
             public byte[] byEDID_StandardRates = new byte[16];
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 72)]
             public byte[] byEDID_DetailedRates = new byte[72];
             public byte byEDID_ExtensionFlag = 0;
             public byte byEDID_Checksum = 0;
@@ -757,8 +767,8 @@ namespace ServiceLibrary
 
 
             /// <summary>
-            /// This serializes the mapping object. The result is only a raw 128-byte block if
-            /// StructToByteArray flattens these arrays in field order.
+            /// This serializes the mapping object. Its sequential layout flattens the arrays in
+            /// field order, giving the raw 128-byte block.
             /// </summary>
             public byte[] GetRawEDID()
             {

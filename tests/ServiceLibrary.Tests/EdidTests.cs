@@ -79,6 +79,8 @@ namespace ServiceLibrary.Tests
             Assert.Equal(5u, block.GetEDIDModes(modes));
             Assert.Equal(new[] { "640x480@60", "800x600@60", "1024x768@60", "1280x1024@60", "1920x1080@60" },
                 modes.Modes.Select(m => m.U16HzRes + "x" + m.U16VtRes + "@" + m.U16RefreshRate));
+
+            Assert.Equal(MonitorEdid, block.GetRawEDID());
         }
 
         [Fact]
