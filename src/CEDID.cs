@@ -149,16 +149,14 @@ namespace ServiceLibrary
 
             public void Clear()
             {
-                // Array.Initialize does not zero byte arrays, so Clear leaves the block contents
-                // as they were. Only the extension flag and checksum are reset.
-                byEDID_Header.Initialize();
-                byEDID_ProductInfo.Initialize();
-                byEDID_EDIDVersion.Initialize();
-                byEDID_BasicParams.Initialize();
-                byEDID_ColorChars.Initialize();
-                byEDID_EstablishedRates.Initialize();
-                byEDID_StandardRates.Initialize();
-                byEDID_DetailedRates.Initialize();
+                Array.Clear(byEDID_Header, 0, byEDID_Header.Length);
+                Array.Clear(byEDID_ProductInfo, 0, byEDID_ProductInfo.Length);
+                Array.Clear(byEDID_EDIDVersion, 0, byEDID_EDIDVersion.Length);
+                Array.Clear(byEDID_BasicParams, 0, byEDID_BasicParams.Length);
+                Array.Clear(byEDID_ColorChars, 0, byEDID_ColorChars.Length);
+                Array.Clear(byEDID_EstablishedRates, 0, byEDID_EstablishedRates.Length);
+                Array.Clear(byEDID_StandardRates, 0, byEDID_StandardRates.Length);
+                Array.Clear(byEDID_DetailedRates, 0, byEDID_DetailedRates.Length);
                 byEDID_ExtensionFlag = 0;
                 byEDID_Checksum = 0;
             }

@@ -81,6 +81,9 @@ namespace ServiceLibrary.Tests
                 modes.Modes.Select(m => m.U16HzRes + "x" + m.U16VtRes + "@" + m.U16RefreshRate));
 
             Assert.Equal(MonitorEdid, block.GetRawEDID());
+            block.Clear();
+            Assert.False(block.IsDigitalDisplayType());
+            Assert.Equal(new byte[128], block.GetRawEDID());
         }
 
         [Fact]
