@@ -118,8 +118,8 @@ namespace ServiceLibrary
         }
 
         /// <summary>
-        /// This overload leaves the supported and preferred standards as they were. The flag takes
-        /// the value of bIsProgressive, so it follows that field and not the name.
+        /// This overload leaves the supported and preferred standards as they were. The flag is set
+        /// only for an interlaced scan-line order.
         /// </summary>
         public void AssignFromCOMMode(CUI_MODE_INFO COMMode)
         {
@@ -127,7 +127,7 @@ namespace ServiceLibrary
             U16VtRes = Convert.ToUInt16(COMMode.wSourceY);
             U16RefreshRate = Convert.ToUInt16(COMMode.wRefreshRate);
             U16PixelDepth = Convert.ToUInt16(COMMode.wColorBPP);
-            BInterlaceFlag = (COMMode.bIsProgressive > 0) ? true : false;
+            BInterlaceFlag = (_CUI_SCAN_LINE_ORDER.CUI_SCAN_LINE_ORDER_INTERLACED == COMMode.bIsProgressive) ? true : false;
         }
 
         public void AssignToCOMMode(ref Utils.CUIVIDEO_MODE COMMode)

@@ -134,8 +134,7 @@ namespace ServiceLibrary
             COMMode.wSourceY = U16VtRes;
             COMMode.wRefreshRate = u16RefreshRate;
             COMMode.wColorBPP = U16PixelDepth;
-            // Interlaced is written as INTERLACED to bIsProgressive; this maps the other way from
-            // the bool read in CMode.
+            // Interlaced is written as INTERLACED to bIsProgressive, as CMode reads it back.
             COMMode.bIsProgressive = BInterlaceFlag ? _CUI_SCAN_LINE_ORDER.CUI_SCAN_LINE_ORDER_INTERLACED : _CUI_SCAN_LINE_ORDER.CUI_SCAN_LINE_ORDER_PROGRESSIVE;
             COMMode.wRotation = U16Rotation;
         }
