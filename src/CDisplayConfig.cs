@@ -821,7 +821,7 @@ namespace ServiceLibrary
             ModeList.dwSecondaryDevice = devModes.Views.Devices[1].U32DeviceID;
             ModeList.dwThirDevice = devModes.Views.Devices[2].U32DeviceID;
             ModeList.dwFourthDevice = devModes.Views.Devices[3].U32DeviceID;
-            ModeList.dwFlags = devModes.u32Flags;
+            ModeList.dwFlags = devModes.u32Flags + 1;
             // The list is cleared before the driver call, so a failed call leaves it empty rather
             // than holding the previous result.
             devModes.VidModeList.Modes.Clear(); //To remove any garbage

@@ -198,6 +198,7 @@ namespace ServiceLibrary.Tests
             deviceModes.OpMode.U16NActiveDevices = 2;
             deviceModes.Views.Devices[0].U32DeviceID = Utils.CUIDEVICE_LFP1;
             deviceModes.Views.Devices[1].U32DeviceID = Utils.CUIDEVICE_DFP1;
+            deviceModes.u32Flags = 1;
             Assert.Equal(0u, display.GetGraphicsModes(ref deviceModes));
 
             DisplayDriver.Hold(Utils.QuadViewMode, new Utils.CUIDEVICEMODE_WERROR { VidModeList = DriverModeList() });
@@ -207,6 +208,7 @@ namespace ServiceLibrary.Tests
             Assert.True(deviceModes.VidModeList.Modes[3].BInterlaceFlag);
             Utils.CUIDEVICEMODE_WERROR asked = (Utils.CUIDEVICEMODE_WERROR)DisplayDriver.Asked(Utils.QuadViewMode);
             Assert.Equal(4u, asked.dwOperatingMode);
+            Assert.Equal(2u, asked.dwFlags);
             Assert.Equal(Utils.CUIDEVICE_DFP1, asked.dwSecondaryDevice);
 
             CSortedModeList sortedModes = new CSortedModeList();
