@@ -398,12 +398,9 @@ namespace ServiceLibrary
                             currPathInfo.currentMode.BInterlaceFlag = true;
                         }
                         currPathInfo.currentMode.U16Rotation = CurConfig.systemTopology.pSafePathInfo[PipeIndex].modeInfo.wRotation;
-                        // The driver's colour value is shifted left by two before it is stored. A
-                        // driver value of 8 becomes 32. Convert.ToUInt16 throws OverflowException
-                        // for driver values above 16383, and the catch below then shows the
-                        // exception dialog. The native mode in GetDisplayDeviceInfo copies pixel
-                        // depth without this shift.
-                        currPathInfo.currentMode.U16PixelDepth = Convert.ToUInt16(CurConfig.systemTopology.pSafePathInfo[PipeIndex].modeInfo.wColorBPP<<2);
+                        // The driver's colour depth is stored as it is, as the other three-pipe
+                        // reads do.
+                        currPathInfo.currentMode.U16PixelDepth = Convert.ToUInt16(CurConfig.systemTopology.pSafePathInfo[PipeIndex].modeInfo.wColorBPP);
                         currPathInfo.currentMode.preferredCompensationArgs.U16Compensation = CurConfig.systemTopology.pSafePathInfo[PipeIndex].modeInfo.stPreferredCompensation.wCompensation;
                         currPathInfo.currentMode.preferredCompensationArgs.U16CustomX = CurConfig.systemTopology.pSafePathInfo[PipeIndex].modeInfo.stPreferredCompensation.wCustomX;
                         currPathInfo.currentMode.preferredCompensationArgs.U16CustomY = CurConfig.systemTopology.pSafePathInfo[PipeIndex].modeInfo.stPreferredCompensation.wCustomY;
@@ -1376,8 +1373,6 @@ namespace ServiceLibrary
                     DevInfo.NativeMode.U16HzRes = _deviceInfo.NativeMode.vmHzRes;
                     DevInfo.NativeMode.U16VtRes = _deviceInfo.NativeMode.vmVtRes;
                     DevInfo.NativeMode.U16RefreshRate = _deviceInfo.NativeMode.vmRefreshRate;
-                    // Pixel depth is copied raw here, without the << 2 applied in
-                    // GetConfiguration(ref CTopology).
                     DevInfo.NativeMode.U16PixelDepth = _deviceInfo.NativeMode.vmPixelDepth;
                     DevInfo.NativeMode.BInterlaceFlag = ((_deviceInfo.NativeMode.InterlaceFlag > 0) ? true : false);
                     DevInfo.NativeMode.U32SupportedStandard = _deviceInfo.NativeMode.dwSupportedStandard;

@@ -267,6 +267,7 @@ namespace ServiceLibrary.Tests
             Assert.Equal(Utils.CUIDEVICE_DFP1, topology.PathInfo[1].TargetDevice.U32DeviceID);
             Assert.Equal(1280, topology.PathInfo[1].CurrentHzRes);
             Assert.Equal(75, topology.PathInfo[1].CurrentRefreshRate);
+            Assert.Equal(32, topology.PathInfo[1].currentMode.U16PixelDepth);
             Assert.True(topology.PathInfo[1].CurrentInterlacedFlag);
             Assert.False(topology.PathInfo[0].CurrentInterlacedFlag);
             Assert.Equal(1920, topology.PathInfo[1].Position.ILeft);
