@@ -292,6 +292,7 @@ namespace ServiceLibrary.Tests
             Assert.Equal(60, modes.optimalMode.U16OptimalRefreshRate);
             Assert.Equal(5u, modes.u32flags);
             CUI_MODE_ENUM_ARGS asked = (CUI_MODE_ENUM_ARGS)DisplayDriver.Asked(Utils.ModeEnumArgsGuid);
+            Assert.Equal(8u, asked.systemTopology.dwOpMode);
             Assert.Equal(2u, asked.systemTopology.dwNumOfPaths);
             Assert.Equal(1u, asked.systemTopology.pSafePathInfo[1].dwSourceId);
             Assert.Equal(1920, asked.systemTopology.pSafePathInfo[1].iLeft);
