@@ -2021,7 +2021,7 @@ namespace ServiceLibrary
                                                                 "de-DE", "el-GR", "he-IL", "hu-HU", "it-IT", "ja-JP", "ko-KR", "nb-NO", "pl-PL", "ru-RU", 
                                                                     "es-ES","sv-SE", "th-TH", "en-US", "pt-BR", "pt-PT", "tr-TR", "hr-HR", "ro-RO" };
             //3 char language culture string.
-            private string[] threeCharLangArray = new string[] { "ARA", "CHT", "SKY", "SLV", "CHS", "CSY", "DAN", "NLD", "FIN", "FRA",
+            private string[] threeCharLangArray = new string[] { "ARA", "CHS", "SKY", "SLV", "CHT", "CSY", "DAN", "NLD", "FIN", "FRA",
                                                                     "DEU", "ELL", "HEB", "HUN", "ITA", "JPN", "KOR", "NOR", "PLK",  "RUS", "ESN",
                                                                     "SVE", "THA", "ENU", "PTB", "PTG", "TRK", "HRV", "ROM" };
 

@@ -1,3 +1,4 @@
+using System;
 using System.Diagnostics;
 using System.IO;
 using IGFXDEVLib;
@@ -12,7 +13,7 @@ namespace ServiceLibrary.Tests
     /// </summary>
     public class WindowsHostTests : HostTest
     {
-        private static void WithRegistryValue(string key, string name, object value, System.Action check)
+        private static void WithRegistryValue(string key, string name, object value, Action check)
         {
             using (RegistryKey regKey = Registry.LocalMachine.CreateSubKey(key))
             {
@@ -77,6 +78,34 @@ namespace ServiceLibrary.Tests
             Assert.Equal("Dual Display Clone", Utils.GetOpModeDisplayString(3));
             Assert.Equal("Extended Desktop", Utils.GetOpModeDisplayString(4));
             Assert.Equal("Un Known OpMode", Utils.GetOpModeDisplayString(5));
+        }
+
+        [Fact]
+        public void FallsBackToTheLanguageTheRegistryNames()
+        {
+            string systemRoot = Environment.GetEnvironmentVariable("SystemRoot");
+            string root = Path.Combine(systemRoot, "fallback");
+            Directory.CreateDirectory(Path.Combine(root, "system32"));
+            foreach (string culture in new[] { "zh-CN", "zh-TW" })
+            {
+                using (System.Resources.ResourceWriter writer = new System.Resources.ResourceWriter(Path.Combine(root, "system32", "Gfxres." + culture + ".resources")))
+                {
+                    writer.AddResource("OK", culture);
+                }
+            }
+            // No set for the UI culture or the system language here: the registry names the one.
+            Environment.SetEnvironmentVariable("SystemRoot", root);
+            // A resource manager of its own: the library's one is built once per process.
+            Func<string> newResourceManagerOK = () => ((Utils.ResourceManagerClass)Activator.CreateInstance(typeof(Utils.ResourceManagerClass), true)).GetString("OK");
+            try
+            {
+                WithRegistryValue(ResourcesKey, "FallBackLangID", "CHS", () => Assert.Equal("zh-CN", newResourceManagerOK()));
+                WithRegistryValue(ResourcesKey, "FallBackLangID", "CHT", () => Assert.Equal("zh-TW", newResourceManagerOK()));
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("SystemRoot", systemRoot);
+            }
         }
 
         [Fact]
