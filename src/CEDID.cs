@@ -701,12 +701,12 @@ namespace ServiceLibrary
                                 {
                                     {
                                         double DotClkHval;
-                                        // Half of VTotal is added before dividing so the result
-                                        // rounds to the nearest value. The driver's dot clock is
-                                        // presumably in hertz, so the quotient comes out near the
+                                        // Half of HTotal * VTotal is added before dividing so the
+                                        // result rounds to the nearest value. The driver's dot clock
+                                        // is presumably in hertz, so the quotient comes out near the
                                         // refresh rate in hertz.
                                         double DotClkHVal = eEDIDModes.stEdidModeInfo[Cnt].dwDotClock +
-                                                            (eEDIDModes.stEdidModeInfo[Cnt].dwVTotal/2.0);
+                                                            ((double) eEDIDModes.stEdidModeInfo[Cnt].dwHTotal*eEDIDModes.stEdidModeInfo[Cnt].dwVTotal/2.0);
                                         double DotClkDenom = (double) eEDIDModes.stEdidModeInfo[Cnt].dwHTotal*
                                                              (double) eEDIDModes.stEdidModeInfo[Cnt].dwVTotal;
                                         // With a zero HTotal or VTotal the unscaled numerator is
@@ -719,7 +719,7 @@ namespace ServiceLibrary
                                         double t1 = Math.Round(DotClkHval, 2);
 
                                         // The cast drops the fraction left after rounding to two
-                                        // places. For example, 59.94 becomes 59.
+                                        // places. With the half added above, 59.94 Hz gives 60.
                                         ushort uRefR = (ushort) t1;
                                         ushort XRes = (ushort) eEDIDModes.stEdidModeInfo[Cnt].dwHActive;
                                         ushort YRes = (ushort) eEDIDModes.stEdidModeInfo[Cnt].dwVActive;

@@ -118,7 +118,8 @@ namespace ServiceLibrary.Tests
                     new Utils.CUIEDID_MODE_INFO { dwDotClock = 148500000, dwHTotal = 2200, dwVTotal = 1125, dwHActive = 1920, dwVActive = 1080 },
                     new Utils.CUIEDID_MODE_INFO { dwDotClock = 74250000, dwHTotal = 2200, dwVTotal = 1125, dwHActive = 1920, dwVActive = 1080, bInterlaced = 1 },
                     new Utils.CUIEDID_MODE_INFO { dwDotClock = 74250000, dwHTotal = 1650, dwVTotal = 750, dwHActive = 1280, dwVActive = 720 },
-                    new Utils.CUIEDID_MODE_INFO { dwDotClock = 74250000, dwHTotal = 1650, dwVTotal = 750, dwHActive = 1280, dwVActive = 720 }
+                    // 59.94 Hz rounds to 60: the same mode as the first.
+                    new Utils.CUIEDID_MODE_INFO { dwDotClock = 148351648, dwHTotal = 2200, dwVTotal = 1125, dwHActive = 1920, dwVActive = 1080 }
                 }
             });
 
