@@ -675,6 +675,7 @@ namespace ServiceLibrary
                     if (DevInstance.GetDeviceData(Utils.TestConfig, ref _ddObj))
                     {
                         _TestConfig = (Utils.CUI_TEST_CONFIG)_ddObj;
+                        configs.u32AvailableDevs = _TestConfig.u32AvailDev;
                     
                         CAvailableViewTypes _CurretViewType = new CAvailableViewTypes();
                         CAvailableViews _CurretViews = new CAvailableViews();

@@ -134,9 +134,11 @@ namespace ServiceLibrary.Tests
                 listed[i].Skip(1).ToArray().CopyTo(testConfig.ConfigList[i].u32DispDev, 0);
             }
             testConfig.u32Total = (uint)listed.Length;
+            testConfig.u32AvailDev = Utils.CUIDEVICE_LFP1 | Utils.CUIDEVICE_CRT1 | Utils.CUIDEVICE_DFP1;
             DisplayDriver.Hold(Utils.TestConfig, testConfig);
 
             Assert.Equal(4u, display.GetTotalConfig(ref configs));
+            Assert.Equal(testConfig.u32AvailDev, configs.u32AvailableDevs);
             Assert.Equal(2, configs.GetIndexOf(eViewType.EXTENDED_DESKTOP));
             Assert.Equal(-1, configs.GetIndexOf(eViewType.TWIN_MODE));
             Assert.Equal(2, configs.AvailableViewTypesList[2].AvailableViewsList[0].ViewList.Count);
