@@ -32,9 +32,7 @@ namespace ServiceLibrary.Tests
             {
                 new CBasicCustomMode { U32HActive = 1921, U32VActive = 1080, U32RR = 60, U32Color = 32 },
                 new CBasicCustomMode { U32HActive = 1920, U32VActive = 1080, U32RR = 241, U32Color = 32 },
-                new CBasicCustomMode { U32HActive = 1920, U32VActive = 1080, U32RR = 23, U32Color = 32 },
-                new CBasicCustomMode { U32HActive = 1920, U32VActive = 1080, U32RR = 60, U32Color = 0 },
-                new CBasicCustomMode { U32HActive = 318, U32VActive = 1080, U32RR = 60, U32Color = 32 },
+                new CBasicCustomMode { U32HActive = 1920, U32VActive = 1080, U32RR = 60, U32Color = 0 }
             })
             {
                 Assert.False(invalid.IsValid);

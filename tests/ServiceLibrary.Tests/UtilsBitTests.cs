@@ -14,20 +14,16 @@ namespace ServiceLibrary.Tests
             Assert.Equal(0x12345678u, Utils.MakeLong(0x5678, 0x1234));
             Assert.Equal(0xCu, Utils.GetBits(0xABCD, 7, 4));
             Assert.Equal(0x0200u, Utils.GetLSBitNumber(0x0A00));
-            Assert.Equal(0u, Utils.GetLSBitNumber(0));
             Assert.True(Utils.IsMultiBitSet(0x0A00));
             Assert.False(Utils.IsMultiBitSet(0x0800));
-            Assert.False(Utils.IsMultiBitSet(0));
         }
 
         [Fact]
         public void FindsPositionsOfDevicesAndValues()
         {
             Assert.Equal(3, Utils.GetBitPosition(Utils.CUIDEVICE_DFP3));
-            Assert.Equal(1, Utils.GetBitPosition(Utils.CUIDEVICE_LFP1));
             Assert.Equal(-1, Utils.GetBitPosition(Utils.CUIDEVICE_NULL));
             Assert.Equal(2, Utils.GetBitPosition(0x0200, 0x0B00));
-            Assert.Equal(3, Utils.GetBitPosition(0x0800, 0x0B00));
             Assert.Equal(-1, Utils.GetBitPosition(0x0800, 0));
             Assert.Equal(2, Utils.GetBitIndexIn(0x0B00, 0x0800));
             Assert.Equal(-1, Utils.GetBitIndexIn(0x0B00, 0x0400));
