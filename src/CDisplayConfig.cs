@@ -704,6 +704,9 @@ namespace ServiceLibrary
                             Boolean _OpmodeFound = false, _Nodeviceviewfound = false;
                             COperatingMode _CurretOpMode;
                             
+                            //win7 starter doesn't support exhh multi
+                            if (_isWin7Starter && _TestConfig.ConfigList[_index].u32OperatingMode == 8)
+                                continue;
                             // A new view-type and device-count group is looked up only when the op
                             // mode differs from the previous entry. Consecutive entries with the
                             // same op mode all go into the current views list, so this relies on
@@ -712,9 +715,6 @@ namespace ServiceLibrary
                             {
                                 _CurretOpMode = new COperatingMode();
                                 _currentOpMode = _TestConfig.ConfigList[_index].u32OperatingMode;
-                                //win7 starter doesn't support exhh multi
-                                if (_isWin7Starter && _currentOpMode == 8)
-                                    continue;
                                 TranslateCOMOpModetoViewOpMode(ref _CurretOpMode, _currentOpMode);
                                 _i = 0;
                                 // An existing view type is reused if present. Within it, an

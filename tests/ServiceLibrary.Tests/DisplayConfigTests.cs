@@ -145,6 +145,16 @@ namespace ServiceLibrary.Tests
             Assert.True(configs.IsValidConfig(Config(eViewType.EXTENDED_DESKTOP, Utils.CUIDEVICE_LFP1, Utils.CUIDEVICE_DFP1)));
             Assert.False(configs.IsValidConfig(Config(eViewType.CLONE_MODE, Utils.CUIDEVICE_LFP1, Utils.CUIDEVICE_DFP1)));
 
+            // A Starter edition has no extended desktop: every op-8 entry is skipped.
+            WithRegistryValue(@"SOFTWARE\MICROSOFT\WINDOWS NT\CURRENTVERSION", "EditionID", "Starter", () =>
+            {
+                CAvailableConfigs starterConfigs = new CAvailableConfigs();
+                display.GetTotalConfig(ref starterConfigs);
+                Assert.Equal(-1, starterConfigs.GetIndexOf(eViewType.EXTENDED_DESKTOP));
+                Assert.Single(starterConfigs.AvailableViewTypesList[1].AvailableViewsList[0].ViewList);
+                Assert.False(starterConfigs.IsValidConfig(Config(eViewType.CLONE_MODE, Utils.CUIDEVICE_LFP1, Utils.CUIDEVICE_DFP1)));
+            });
+
             // Another device in the slot that is not fixed.
             CConfig config = Config(eViewType.EXTENDED_DESKTOP, Utils.CUIDEVICE_LFP1, Utils.CUIDEVICE_CRT2);
             Assert.True(configs.MakeConfigValid(ref config, 0));

@@ -34,6 +34,22 @@ namespace ServiceLibrary.Tests
             Microsoft.Win32.Registry.LocalMachine.CreateSubKey(ResourcesKey).Close();
         }
 
+        protected static void WithRegistryValue(string key, string name, object value, Action check)
+        {
+            using (Microsoft.Win32.RegistryKey regKey = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(key))
+            {
+                regKey.SetValue(name, value);
+                try
+                {
+                    check();
+                }
+                finally
+                {
+                    regKey.DeleteValue(name);
+                }
+            }
+        }
+
         protected HostTest()
         {
             DisplayDriver.Clear();

@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using IGFXDEVLib;
-using Microsoft.Win32;
 using Xunit;
 
 namespace ServiceLibrary.Tests
@@ -13,22 +12,6 @@ namespace ServiceLibrary.Tests
     /// </summary>
     public class WindowsHostTests : HostTest
     {
-        private static void WithRegistryValue(string key, string name, object value, Action check)
-        {
-            using (RegistryKey regKey = Registry.LocalMachine.CreateSubKey(key))
-            {
-                regKey.SetValue(name, value);
-                try
-                {
-                    check();
-                }
-                finally
-                {
-                    regKey.DeleteValue(name);
-                }
-            }
-        }
-
         [Fact]
         public void NamesDisplaysAndOperatingModes()
         {
