@@ -2308,10 +2308,8 @@ namespace ServiceLibrary
                     {
                         if (resourceskey != null)  // If it was null, no point in checking it
                         {
-                            // Only whether a string value exists matters here. Its content is
-                            // never looked at, so any value, including "Disable", gives true.
                             strValue = (string)resourceskey.GetValue(strKey);
-                            if (strValue != null)
+                            if (strValue == "Enable")
                             {
                                 bSubKeyReturn = true;
                             }

@@ -43,6 +43,11 @@ namespace ServiceLibrary.Tests
                     Assert.True(Utils.IsFeatureCustomized("LFPPNPName"));
                     Assert.Equal("Notebook XYZ0001", Utils.GetDeviceDisplayStrings(Utils.CUIDEVICE_LFP1));
                 });
+                WithRegistryValue(ResourcesKey, "LFPPNPName", "Disable", () =>
+                {
+                    Assert.False(Utils.IsFeatureCustomized("LFPPNPName"));
+                    Assert.Equal("Notebook", Utils.GetDeviceDisplayStrings(Utils.CUIDEVICE_LFP1));
+                });
             }
             finally
             {
