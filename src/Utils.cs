@@ -918,7 +918,7 @@ namespace ServiceLibrary
                 // Returns an empty string when the file has no version text, and the exception
                 // message when the file is missing.
                 versionInfo = System.Diagnostics.FileVersionInfo.GetVersionInfo(windowsDir.ToString() + "\\system32\\drivers\\igddim32.sys");
-                if (!versionInfo.FileVersion.Equals(string.Empty))
+                if (!string.IsNullOrEmpty(versionInfo.FileVersion))
                 {
                     strVersion = versionInfo.FileVersion;
                 }

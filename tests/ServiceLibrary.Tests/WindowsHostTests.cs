@@ -105,6 +105,9 @@ namespace ServiceLibrary.Tests
             try
             {
                 Assert.Equal(FileVersionInfo.GetVersionInfo(typeof(Utils).Assembly.Location).FileVersion, Utils.GetFileVersion());
+                File.Delete(driverFile);
+                File.WriteAllText(driverFile, "no version resource");
+                Assert.Equal("", Utils.GetFileVersion());
             }
             finally
             {
