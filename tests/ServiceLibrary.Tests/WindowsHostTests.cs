@@ -83,8 +83,15 @@ namespace ServiceLibrary.Tests
             }
             // No set for the UI culture or the system language here: the registry names the one.
             Environment.SetEnvironmentVariable("SystemRoot", root);
-            // A resource manager of its own: the library's one is built once per process.
-            Func<string> newResourceManagerOK = () => ((Utils.ResourceManagerClass)Activator.CreateInstance(typeof(Utils.ResourceManagerClass), true)).GetString("OK");
+            // A resource manager of its own: the library's one is built once per process. Its
+            // finalizer would close its registry key, and Mono then drops the store that the
+            // library's own open key shares, so it never runs.
+            Func<string> newResourceManagerOK = () =>
+            {
+                Utils.ResourceManagerClass resourceManager = (Utils.ResourceManagerClass)Activator.CreateInstance(typeof(Utils.ResourceManagerClass), true);
+                GC.SuppressFinalize(resourceManager);
+                return resourceManager.GetString("OK");
+            };
             try
             {
                 WithRegistryValue(ResourcesKey, "FallBackLangID", "CHS", () => Assert.Equal("zh-CN", newResourceManagerOK()));
