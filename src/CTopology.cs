@@ -132,8 +132,7 @@ namespace ServiceLibrary
                     if (bTopologyResult)
                     {
                         // Iterates over the other topology's path count; if this topology has
-                        // fewer paths the index throws and the catch returns the result reached so
-                        // far, which may still be true.
+                        // fewer paths the index throws and the catch reports no match.
                         for (i = 0; i < CompareTopology.U32NumOfPaths; i++)
                         {
                             if (CompareTopology.PathInfo[i].TargetDevice.U32DeviceID != this.PathInfo[i].TargetDevice.U32DeviceID)
@@ -170,7 +169,7 @@ namespace ServiceLibrary
                 }
                 catch (Exception)
                 {                    
-                    ;                    
+                    bTopologyResult = false;
                 }
                 return bTopologyResult;
             }

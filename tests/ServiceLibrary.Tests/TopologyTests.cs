@@ -50,6 +50,10 @@ namespace ServiceLibrary.Tests
             copy = CTopology.DeepCopy(topology);
             copy.PathInfo[1].Position.ILeft = 1000;
             Assert.False(copy.CompareTopology(ref topology));
+            copy = CTopology.DeepCopy(topology);
+            copy.PathInfo.RemoveAt(2);
+            copy.U32NumOfPaths = 2;
+            Assert.False(copy.CompareTopology(ref topology));
 
             CSystemConfig extended = new CSystemConfig();
             Assert.Equal(1u, topology.ConvertTopology(ref extended));
