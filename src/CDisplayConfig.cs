@@ -215,6 +215,7 @@ namespace ServiceLibrary
 
         public Boolean getGraphicsModes(ref CTopology reqTopology, ref CThreePipe_CSortedModeList reqModeList)
         {
+            Boolean returnValue = false;
             IgfxDev DevInstance = IgfxDev.GetDevInstance();
             if (null != DevInstance)
             {
@@ -274,7 +275,7 @@ namespace ServiceLibrary
                         modeEnumArgs.systemTopology.pSafePathInfo[i].iRight = reqTopology.PathInfo[i].Position.IRight;
                     }
                 }
-                Boolean returnValue = DevInstance.GetModeEnumArgs(Utils.ModeEnumArgsGuid, ref modeEnumArgs);
+                returnValue = DevInstance.GetModeEnumArgs(Utils.ModeEnumArgsGuid, ref modeEnumArgs);
                 if (returnValue)
                 {
                     reqModeList.optimalMode.U16OptimalHzRes = modeEnumArgs.optimalMode.wSourceX;
@@ -347,9 +348,9 @@ namespace ServiceLibrary
                 // Reading modeEnumArgs after this line would touch released driver data.
                 DevInstance.FreeModeEnumArgs();
             }
-            // The return value is not the driver's result. A failed enumeration shows up only as
-            // an unchanged SortedModeList.
-            return true;
+            // False when the driver is unavailable or the enumeration fails; SortedModeList is
+            // then unchanged.
+            return returnValue;
         }
 
         public Boolean ValidateAdviseConfigMode(ref CValidateAdviceCfgMode ValAdvConfigMode)

@@ -291,7 +291,7 @@ namespace ServiceLibrary.Tests
         {
             CTopology topology = TwoDisplayTopology();
             CThreePipe_CSortedModeList modes = new CThreePipe_CSortedModeList();
-            Assert.True(display.getGraphicsModes(ref topology, ref modes));
+            Assert.False(display.getGraphicsModes(ref topology, ref modes));
             Assert.Empty(modes.SortedModeList);
 
             HoldModeList();
