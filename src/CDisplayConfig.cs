@@ -220,7 +220,7 @@ namespace ServiceLibrary
             if (null != DevInstance)
             {
                 CUI_MODE_ENUM_ARGS modeEnumArgs = new CUI_MODE_ENUM_ARGS();
-                modeEnumArgs.systemTopology.pSafePathInfo = new CUI_PATH_INFO[MAX_ACTIVE_DISPLAYS - 1];
+                modeEnumArgs.systemTopology.pSafePathInfo = new CUI_PATH_INFO[MAX_ACTIVE_DISPLAYS];
                 TranslateViewOpModetoCOMOpMode(reqTopology.OpMode, ref modeEnumArgs.systemTopology.dwOpMode);
                 modeEnumArgs.systemTopology.dwNumOfPaths = reqTopology.U32NumOfPaths;
                 for (int i = 0; i < reqTopology.U32NumOfPaths; i++)

@@ -308,6 +308,11 @@ namespace ServiceLibrary.Tests
             Assert.Equal(2u, asked.systemTopology.dwNumOfPaths);
             Assert.Equal(1u, asked.systemTopology.pSafePathInfo[1].dwSourceId);
             Assert.Equal(1920, asked.systemTopology.pSafePathInfo[1].iLeft);
+
+            topology.AddPath(Utils.CUIDEVICE_CRT1, new CThreePipe_CMode { U16HzRes = 1024, U16VtRes = 768, U16RefreshRate = 60 });
+            topology.AddPath(Utils.CUIDEVICE_DFP2, new CThreePipe_CMode { U16HzRes = 1280, U16VtRes = 1024, U16RefreshRate = 60 });
+            Assert.True(display.getGraphicsModes(ref topology, ref modes));
+            Assert.Equal(Utils.CUIDEVICE_DFP2, ((CUI_MODE_ENUM_ARGS)DisplayDriver.Asked(Utils.ModeEnumArgsGuid)).systemTopology.pSafePathInfo[3].dwTargetId);
         }
 
         [Fact]
