@@ -429,13 +429,13 @@ namespace ServiceLibrary
                 }
                 catch (Exception e)
                 {
-                    // Exceptions are shown to the user but the method still returns true. Paths
+                    // Exceptions are shown to the user and the method returns false. Paths
                     // added before the failure remain in SysTopology.PathInfo.
                     Errors.ShowExceptionDialog(e);
+                    return false;
                 }
             }
-            // The return value does not report success. An unavailable driver leaves SysTopology
-            // untouched and still returns true.
+            // An unavailable driver leaves SysTopology untouched and still returns true.
             return true;
         }
 

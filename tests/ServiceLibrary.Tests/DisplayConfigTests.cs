@@ -261,7 +261,7 @@ namespace ServiceLibrary.Tests
         public void ReadsTheCurrentTopology()
         {
             CTopology topology = new CTopology();
-            Assert.True(display.GetConfiguration(ref topology));
+            Assert.False(display.GetConfiguration(ref topology));
             Assert.Empty(topology.PathInfo);
 
             CUI_PATH_INFO panel = new CUI_PATH_INFO { dwTargetId = Utils.CUIDEVICE_LFP1, eImpOrdinal = CUI_IMP_ORDINAL.CUI_IMP_ORDINAL_PRIMARY, iRight = 1920, iBottom = 1080, modeInfo = Mode(1920, 1080, 60) };
