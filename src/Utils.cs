@@ -1635,19 +1635,20 @@ namespace ServiceLibrary
             }
         }
         [StructLayout(LayoutKind.Explicit)]
-        public struct DTDMODE_Union
+        public unsafe struct DTDMODE_Union
         {
             // DTDMODE is defined as parts.
             [FieldOffset(0)]
             public DTDMODE DTDMode;
 
-            // DTDMODE is defined as a list of bytes, easy for parsing
+            // DTDMODE is defined as a list of bytes, easy for parsing. A fixed buffer, since an
+            // array reference may not overlap DTDMode.
             [FieldOffset(0)]
-            public byte[] byDTDData;
+            public fixed byte byDTDData[18];
 
             public void Init()
             {
-                byDTDData = new byte[18];
+                DTDMode = new DTDMODE();
             }
             /// <summary>
             /// Copies 18 bytes starting at u16Offset, so byBuffer must hold at least u16Offset + 18
@@ -1655,10 +1656,6 @@ namespace ServiceLibrary
             /// </summary>
             public void Init(byte[] byBuffer, ushort u16Offset)
             {
-                if (byDTDData == null)
-                {
-                    this.Init();
-                }
                 ushort i = 0;
                 for (i = 0; i < 18; i++)
                 {

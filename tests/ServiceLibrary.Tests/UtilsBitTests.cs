@@ -58,6 +58,9 @@ namespace ServiceLibrary.Tests
             object copy = new Utils.DTDMODE();
             Utils.ByteArrayToStruct(flat, ref copy);
             Assert.Equal(timing, (Utils.DTDMODE)copy);
+            Utils.DTDMODE_Union union = new Utils.DTDMODE_Union();
+            union.Init(bytes, 2);
+            Assert.Equal(timing, union.DTDMode);
         }
     }
 }
