@@ -820,7 +820,7 @@ namespace ServiceLibrary
         {
             int size = getSizeOf(structObj);
             byte[] byteArray = new byte[size];
-            IntPtr buffer = new IntPtr(size);
+            IntPtr buffer = IntPtr.Zero;
             try
             {
                 try
