@@ -833,12 +833,14 @@ namespace ServiceLibrary
                     catch (AccessViolationException ex)
                     {
                         Console.Write(" Error message is " + ex.Message, "EXCEPTION");
+                        throw;
                     }
                     Marshal.Copy(buffer, byteArray, 0, size);
                 }
                 catch (OutOfMemoryException)
                 {
                     Console.Write("No space left :(");
+                    throw;
                 }
             }
             finally
