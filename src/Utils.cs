@@ -1347,7 +1347,7 @@ namespace ServiceLibrary
             public void Init()
             {
                 vmlNumModes = 0;
-                vmlModes = new CUIVIDEO_MODE[MAX_TEST_CONFIGURATION];
+                vmlModes = new CUIVIDEO_MODE[MAX_CUI_VIDEO_MODES];
             }
         }
         
