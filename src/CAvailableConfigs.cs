@@ -300,7 +300,7 @@ namespace ServiceLibrary
                                 else
                                 {
                                     //No view to fall back on, leave the given config as it is
-                                    if (null == CurrentViewCollection.ViewList || null == CurrentViewCollection.ViewList[0])
+                                    if (null == CurrentViewCollection.ViewList || 0 == CurrentViewCollection.ViewList.Count || null == CurrentViewCollection.ViewList[0])
                                     {
                                         break;
                                     }
