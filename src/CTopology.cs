@@ -381,8 +381,8 @@ namespace ServiceLibrary
             //Place Secondary Path to the right of the Primary Path
             if (-1 != i32SecondaryPathIndex)
             {
-                // If no Primary path exists, i32PrimaryPathIndex is -1 and this indexing throws.
-                this.PathInfo[i32SecondaryPathIndex].Position.ILeft = PathInfo[i32PrimaryPathIndex].Position.IRight;
+                // If no Primary path exists, i32PrimaryPathIndex is -1 and the Secondary starts at 0.
+                this.PathInfo[i32SecondaryPathIndex].Position.ILeft = (-1 != i32PrimaryPathIndex) ? PathInfo[i32PrimaryPathIndex].Position.IRight : 0;
                 this.PathInfo[i32SecondaryPathIndex].Position.ITop = 0;
                 this.PathInfo[i32SecondaryPathIndex].Position.IRight = PathInfo[i32SecondaryPathIndex].Position.ILeft +
                                                                                   PathInfo[i32SecondaryPathIndex].
@@ -400,7 +400,7 @@ namespace ServiceLibrary
             //Place Third Path to the right of the previously placed Path
             if (-1 != i32ThirdPathIndex)
             {
-                this.PathInfo[i32ThirdPathIndex].Position.ILeft = PathInfo[i32PrimaryPathIndex].Position.IRight;
+                this.PathInfo[i32ThirdPathIndex].Position.ILeft = (-1 != i32PrimaryPathIndex) ? PathInfo[i32PrimaryPathIndex].Position.IRight : 0;
                 this.PathInfo[i32ThirdPathIndex].Position.ITop = 0;
                 this.PathInfo[i32ThirdPathIndex].Position.IRight = PathInfo[i32ThirdPathIndex].Position.ILeft +
                                                                               PathInfo[i32ThirdPathIndex].currentMode.
