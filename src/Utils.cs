@@ -1291,16 +1291,19 @@ namespace ServiceLibrary
             IntPtr hModule = ServiceLibrary.HelperClasses.Win32API.LoadLibrary("d3d9.dll");
             if (hModule != IntPtr.Zero)
             {
+                ServiceLibrary.HelperClasses.Win32API.FreeLibrary(hModule);
                 return LoadResource("DirectXVersion9_0");
             }
             hModule = ServiceLibrary.HelperClasses.Win32API.LoadLibrary("dpnhpast.dll");
             if (hModule != IntPtr.Zero)
             {
+                ServiceLibrary.HelperClasses.Win32API.FreeLibrary(hModule);
                 return LoadResource("DirectXVersion8_1");
             }
             hModule = ServiceLibrary.HelperClasses.Win32API.LoadLibrary("D3D8.DLL");
             if (hModule != IntPtr.Zero)
             {
+                ServiceLibrary.HelperClasses.Win32API.FreeLibrary(hModule);
                 return LoadResource("DirectXVersion8_0");
             }
             // Empty when none of the libraries loads.

@@ -19,6 +19,9 @@ namespace ServiceLibrary.HelperClasses
         internal static extern IntPtr LoadLibrary(string lpFileName);
 
         [DllImport("kernel32.dll")]
+        internal static extern bool FreeLibrary(IntPtr hModule);
+
+        [DllImport("kernel32.dll")]
         internal static extern ushort GetSystemDefaultLangID();
     }
 }

@@ -1,5 +1,5 @@
 /*
- * Stand-in for the four kernel32 calls that ServiceLibrary's Win32API declares, for running the
+ * Stand-in for the five kernel32 calls that ServiceLibrary's Win32API declares, for running the
  * library under Mono where there is no Windows. It is not Windows: the Windows folder is the
  * SystemRoot environment variable, the system folder its system32, a "library" loads when a file
  * of that name is in the system folder, and the system language is US English.
@@ -35,10 +35,11 @@ unsigned int GetSystemDirectory(char *buffer, unsigned int size)
     return copy_path(path, buffer, size);
 }
 
+static int handle;
+
 /* File names compare without case, as on Windows. */
 void *LoadLibrary(const char *name)
 {
-    static int handle;
     char folder[4096];
     struct dirent *entry;
     int found = 0;
@@ -52,6 +53,12 @@ void *LoadLibrary(const char *name)
         found = strcasecmp(entry->d_name, name) == 0;
     closedir(dir);
     return found ? &handle : NULL;
+}
+
+/* Nonzero for a handle LoadLibrary gave. */
+int FreeLibrary(void *module)
+{
+    return module == &handle;
 }
 
 unsigned short GetSystemDefaultLangID(void)
