@@ -278,18 +278,6 @@ namespace ServiceLibrary
 
                         OutConfiguration.DispCfg[iLoopIndex].DisplayOrientation.Orientation =
                                 Convert.ToUInt32(PathInfo[iLoopIndex].currentMode.U16Rotation);
-
-                        if (!OutConfiguration.DispCfg[iLoopIndex].DisplayDev.IsTV())
-                        {
-                            OutConfiguration.DispCfg[iLoopIndex].Scaling.u32AspectOption =
-                                Convert.ToUInt32(PathInfo[iLoopIndex].currentMode.compensationArgs.U16Compensation);
-
-                            OutConfiguration.DispCfg[iLoopIndex].Scaling.u32DevCurrentXX =
-                                Convert.ToUInt32(PathInfo[iLoopIndex].currentMode.compensationArgs.U16CustomX);
-
-                            OutConfiguration.DispCfg[iLoopIndex].Scaling.u32DevCurrentYY =
-                                Convert.ToUInt32(PathInfo[iLoopIndex].currentMode.compensationArgs.U16CustomY);
-                        }
                     }
                     
                     // Positions are passed only for extended desktop; other modes leave DispCfg
