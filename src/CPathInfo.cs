@@ -92,7 +92,7 @@ namespace ServiceLibrary
         /// Copies the whole path graph through binary serialization, so every referenced type must
         /// be marked Serializable.
         /// </summary>
-        public static CPathInfo DeepCopy<CPathInfo>(CPathInfo obj)
+        public static T DeepCopy<T>(T obj)
         {
             object retval = null;
             using (MemoryStream ms = new MemoryStream())
@@ -100,10 +100,10 @@ namespace ServiceLibrary
                 BinaryFormatter bf = new BinaryFormatter();
                 bf.Serialize(ms, obj);
                 ms.Position = 0;
-                retval = (CPathInfo)bf.Deserialize(ms);
+                retval = bf.Deserialize(ms);
                 ms.Close();
             }
-            return (CPathInfo)retval;
+            return (T)retval;
         }
 
         public void AssignToCOMPathInfo(ref IGFXDEVLib.CUI_PATH_INFO COMPath)

@@ -78,22 +78,18 @@ namespace ServiceLibrary
             }
         }
 
-        /// <summary>
-        /// The type parameter hides the class name, so typeof and the casts refer to the generic
-        /// argument and not to this class.
-        /// </summary>
-        public static CThreePipe_CMode DeepCopy<CThreePipe_CMode>(CThreePipe_CMode obj)
+        public static T DeepCopy<T>(T obj)
         {
             Object retval;
             using (MemoryStream ms = new MemoryStream())
             {
-                DataContractSerializer serializer = new DataContractSerializer(typeof(CThreePipe_CMode));
+                DataContractSerializer serializer = new DataContractSerializer(typeof(T));
                 serializer.WriteObject(ms, obj);
                 ms.Position = 0;
-                retval = (CThreePipe_CMode)serializer.ReadObject(ms);
+                retval = serializer.ReadObject(ms);
                 ms.Close();
             }
-            return (CThreePipe_CMode)retval;
+            return (T)retval;
         }
 
         /// <summary>

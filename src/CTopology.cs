@@ -177,7 +177,7 @@ namespace ServiceLibrary
         ///<summary>Creates a deep copy of a passed object</summary>
         ///<param name="obj">Object to be deep copied</param>
         ///<returns>Returns a deep copy of the passed object</returns>
-        public static CTopology DeepCopy<CTopology>(CTopology obj)
+        public static T DeepCopy<T>(T obj)
         {
             //Save the object being passed by reference
             object objReturnObject = null;
@@ -198,14 +198,14 @@ namespace ServiceLibrary
                 objPassbyref.Position = 0;
 
                 //Extract back the object from the serialized object
-                objReturnObject = (CTopology) objSerializer.Deserialize(objPassbyref);
+                objReturnObject = objSerializer.Deserialize(objPassbyref);
 
                 //Book end opening of the stream with a bookend closure at the end of the using block
                 objPassbyref.Close();
             }
 
             //Return the necessary result
-            return (CTopology) objReturnObject;
+            return (T) objReturnObject;
         }
 
         public uint ConvertTopology(ref CSystemConfig OutConfiguration)
