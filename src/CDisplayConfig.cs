@@ -167,9 +167,9 @@ namespace ServiceLibrary
         public UInt32 GetAvailableDevices()
         {
             Utils.CUI_DETECT_DEVICE devList = new Utils.CUI_DETECT_DEVICE();
-            // This call and GetPassiveDetectDevices differ only in dwFlags, 2 here and 3 there.
-            // Each selects a different detection request to the driver.
-            devList.dwFlags = 2;
+            // This call and GetPassiveDetectDevices differ only in dwFlags, active detection here
+            // and passive there. Each selects a different detection request to the driver.
+            devList.dwFlags = Utils.CUI_DETECTDEVICE_DO_ACTIVE_DETECTION;
             IgfxDev DevInstance = IgfxDev.GetDevInstance();
             if (null != DevInstance)
             {
@@ -189,7 +189,7 @@ namespace ServiceLibrary
         {
             Boolean returnValue = false;
             Utils.CUI_DETECT_DEVICE devList = new Utils.CUI_DETECT_DEVICE();
-            devList.dwFlags = 3;
+            devList.dwFlags = Utils.CUI_DETECTDEVICE_DO_PASSIVE_DETECTION;
 
             IgfxDev DevInstance = IgfxDev.GetDevInstance();
             if (null != DevInstance)
@@ -519,49 +519,49 @@ namespace ServiceLibrary
         {
             switch (u32OpMode)
             {
-                case 1:
+                case Utils.CUIMODE_STANDARD:
                     {
                         OpMode.ViewType = eViewType.SINGLE_DISPLAY;
                         OpMode.U16NActiveDevices = 1;
                     }
                     break;
-                case 2:
+                case Utils.CUIMODE_SPIPE_SIM:
                     {
                         OpMode.ViewType = eViewType.TWIN_MODE;
                         OpMode.U16NActiveDevices = 2;
                     }
                     break;
-                case 4:
+                case Utils.CUIMODE_MPIPE_SIM:
                     {
                         OpMode.ViewType = eViewType.CLONE_MODE;
                         OpMode.U16NActiveDevices = 2;
                     }
                     break;
-                case 32:
+                case Utils.CUIMODE_TRIVIEW_CLONE:
                     {
                         OpMode.ViewType = eViewType.CLONE_MODE;
                         OpMode.U16NActiveDevices = 3;
                     }
                     break;
-                case 128:
+                case Utils.CUIMODE_QUADVIEW_CLONE:
                     {
                         OpMode.ViewType = eViewType.CLONE_MODE;
                         OpMode.U16NActiveDevices = 4;
                     }
                     break;
-                case 8:
+                case Utils.CUIMODE_MDS:
                     {
                         OpMode.ViewType = eViewType.EXTENDED_DESKTOP;
                         OpMode.U16NActiveDevices = 2;
                     }
                     break;
-                case 16:
+                case Utils.CUIMODE_TRIVIEW:
                     {
                         OpMode.ViewType = eViewType.EXTENDED_DESKTOP;
                         OpMode.U16NActiveDevices = 3;
                     }
                     break;
-                case 64:
+                case Utils.CUIMODE_QUADVIEW:
                     {
                         OpMode.ViewType = eViewType.EXTENDED_DESKTOP;
                         OpMode.U16NActiveDevices = 4;
@@ -590,12 +590,12 @@ namespace ServiceLibrary
                 {
                     case eViewType.SINGLE_DISPLAY:
                         {
-                            u32OpMode = 1;
+                            u32OpMode = Utils.CUIMODE_STANDARD;
                             break;
                         }
                     case eViewType.TWIN_MODE:
                         {
-                            u32OpMode = 2;
+                            u32OpMode = Utils.CUIMODE_SPIPE_SIM;
                             break;
                         }
                     case eViewType.CLONE_MODE:
@@ -604,17 +604,17 @@ namespace ServiceLibrary
                             {
                                 case 2:
                                     {
-                                        u32OpMode = 4;
+                                        u32OpMode = Utils.CUIMODE_MPIPE_SIM;
                                     }
                                     break;
                                 case 3:
                                     {
-                                        u32OpMode = 32;
+                                        u32OpMode = Utils.CUIMODE_TRIVIEW_CLONE;
                                     }
                                     break;
                                 case 4:
                                     {
-                                        u32OpMode = 128;
+                                        u32OpMode = Utils.CUIMODE_QUADVIEW_CLONE;
                                     }
                                     break;
                             }
@@ -626,17 +626,17 @@ namespace ServiceLibrary
                             {
                                 case 2:
                                     {
-                                        u32OpMode = 8;
+                                        u32OpMode = Utils.CUIMODE_MDS;
                                     }
                                     break;
                                 case 3:
                                     {
-                                        u32OpMode = 16;
+                                        u32OpMode = Utils.CUIMODE_TRIVIEW;
                                     }
                                     break;
                                 case 4:
                                     {
-                                        u32OpMode = 64;
+                                        u32OpMode = Utils.CUIMODE_QUADVIEW;
                                     }
                                     break;
                             }
@@ -706,7 +706,7 @@ namespace ServiceLibrary
                             COperatingMode _CurretOpMode;
                             
                             //win7 starter doesn't support exhh multi
-                            if (_isWin7Starter && _TestConfig.ConfigList[_index].u32OperatingMode == 8)
+                            if (_isWin7Starter && _TestConfig.ConfigList[_index].u32OperatingMode == Utils.CUIMODE_MDS)
                                 continue;
                             // A new view-type and device-count group is looked up only when the op
                             // mode differs from the previous entry. Consecutive entries with the
@@ -1197,7 +1197,7 @@ namespace ServiceLibrary
         {
             Boolean returnValue = false;
             Utils.CUI_DETECT_DEVICE devList = new Utils.CUI_DETECT_DEVICE();
-            devList.dwFlags = 2;
+            devList.dwFlags = Utils.CUI_DETECTDEVICE_DO_ACTIVE_DETECTION;
 
             if (null != DevInstance && null != DetectedDevs)
             {
@@ -1435,7 +1435,7 @@ namespace ServiceLibrary
                     // sends the device, flag and force bit with zeroed timings.
                     switch (ModeInfo.U32Flag)
                     {
-                        case 1: //Basic
+                        case Utils.CUI_FLAG_BASIC_MODE:
                             {
                                 _modeInfo.BasicMode.dwHActive = ModeInfo.BasicMode.U32HActive;
                                 _modeInfo.BasicMode.dwVActive = ModeInfo.BasicMode.U32VActive;
@@ -1449,7 +1449,7 @@ namespace ServiceLibrary
                                 _modeInfo.BasicMode.dwUnderscan = Convert.ToUInt32(ModeInfo.BasicMode.U32Underscan * 1.50);
                             }
                             break;
-                        case 2: //Advance
+                        case Utils.CUI_FLAG_ADV_MODE:
                             {
                                 _modeInfo.AdvMode.bHSyncPolarity = ModeInfo.AdvMode.BHSyncPolarity;
                                 _modeInfo.AdvMode.bScanType = ModeInfo.AdvMode.BScanType;
@@ -1633,7 +1633,7 @@ namespace ServiceLibrary
                         // At most 20 per-mode entries are copied, even when the driver reports
                         // more. The list is appended to and not cleared, so repeated calls on the
                         // same object duplicate entries.
-                        for (_index = 0; (_index < 20) && (_index < _S3DCapsinfo.ulNumEntries); _index++)
+                        for (_index = 0; (_index < Utils.CUI_MAX_S3D_MODES) && (_index < _S3DCapsinfo.ulNumEntries); _index++)
                         {
                             CS3DModeCaps _objs3dModeCaps = new CS3DModeCaps();
                             _objs3dModeCaps.U32ResWidth = _S3DCapsinfo.S3DCapsPerMode[_index].ulResWidth;
