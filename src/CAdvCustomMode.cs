@@ -159,8 +159,8 @@ namespace ServiceLibrary
                 isValid = true;
 
                 // validate HActive , VActive, VScanrate and Color
-                if ((u32HActive < 320) || (u32VActive < 200) || (dVScanRate < 24)
-                    || (dVScanRate > 240) || (u32Color == 0))
+                if ((u32HActive < Utils.MIN_XRES) || (u32VActive < Utils.MIN_YRES) || (dVScanRate < Utils.MIN_RR)
+                    || (dVScanRate > Utils.MAX_RR) || (u32Color == 0))
                 {
                     isValid = false;
                 }

@@ -113,8 +113,8 @@ namespace ServiceLibrary
                 isValid = true;
 
                 // validate HActive , VActive, VScanrate and Color
-                if ((u32HActive < 320) || (u32VActive < 200) || (u32RR < 24)
-                    || (u32RR > 240) || (u32Color == 0))
+                if ((u32HActive < Utils.MIN_XRES) || (u32VActive < Utils.MIN_YRES) || (u32RR < Utils.MIN_RR)
+                    || (u32RR > Utils.MAX_RR) || (u32Color == 0))
                 {
                     isValid = false;
                 }
