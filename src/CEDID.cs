@@ -196,13 +196,11 @@ namespace ServiceLibrary
 
             public Boolean IsDigitalDisplayType()
             {
-                const byte Input = 0x80;
-
                 Boolean isEdidDigital = false;
                 if (bInitialized)
                 {
                     byte byteData = EdidBlock.byEDID_BasicParams[0];
-                    if ((byteData & Input) != 0)
+                    if ((byteData & DIGITAL_INPUT) != 0)
                     {
                         // Display is Digital
                         isEdidDigital = true;
@@ -293,7 +291,7 @@ namespace ServiceLibrary
             public String GetName()
             {
                 String name = "";
-                if (1 == EDIDVersion())
+                if (VERSION_1 == EDIDVersion())
                 {
                     try
                     {
@@ -402,7 +400,7 @@ namespace ServiceLibrary
             public double GetGamma()
             {
                 double Gamma = 0.0;
-                if (1 == EDIDVersion())
+                if (VERSION_1 == EDIDVersion())
                 {
                     byte byteData = EdidBlock.byEDID_BasicParams[(V1GAMMAOFFSET)];
                     // The stored byte is gamma * 100 - 100, so 120 gives 2.20. A byte of 255 would
@@ -415,7 +413,7 @@ namespace ServiceLibrary
             public Boolean GetDisplaySize(ref double dVertical, ref double dHorizontal)
             {
                 Boolean Retval = false;
-                if (1 == EDIDVersion())
+                if (VERSION_1 == EDIDVersion())
                 {
                     ushort maxsize = 0;
                     // The byte is treated as a size in centimetres and divided by 2.54 to give
@@ -433,27 +431,24 @@ namespace ServiceLibrary
 
             public uint GetDisplayCapabilities()
             {
-                const byte StandByMode = 0x80;
-                const byte SuspendMode = 0x40;
-                const byte ActiveOffMode = 0x20;
                 uint DisplayCapabilities = 0;
                 byte byteData = 0;
-                if (1 == EDIDVersion())
+                if (VERSION_1 == EDIDVersion())
                 {
                     // The top three bits of this byte give standby, suspend and active-off
                     // support. Each one is mapped to its own flag bit.
                     byteData = EdidBlock.byEDID_BasicParams[(V1_DPMSOFFSET)];
-                    if ((byteData & StandByMode) != 0)
+                    if ((byteData & DPMS_STANDBY) != 0)
                     {
                         // Display is DPMS Standby
                         DisplayCapabilities |= (uint) DisplayCapabilityFlagBit.DisplayTypeDpmsStandby;
                     }
-                    if ((byteData & SuspendMode) != 0)
+                    if ((byteData & DPMS_SUSPEND) != 0)
                     {
                         // Display is DPMS Suspend
                         DisplayCapabilities |= (uint) DisplayCapabilityFlagBit.DisplayTypeDpmsSuspend;
                     }
-                    if ((byteData & ActiveOffMode) != 0)
+                    if ((byteData & DPMS_ACTIVEMODE) != 0)
                     {
                         // Display is DPMS Active OFF
                         DisplayCapabilities |= (uint) DisplayCapabilityFlagBit.DisplayTypeDpmsActiveOff;
@@ -503,7 +498,7 @@ namespace ServiceLibrary
                         ushort uIndx2;
                         CMode tmpMode;
                         // There are 3 bytes of established timing data
-                        for (indx = 0; indx < 3; indx++)
+                        for (indx = 0; indx < NUMESTABLISHEDRATES; indx++)
                         {
                             readByteData = XResMask;
                             uIndx1 = (ushort) (indx*NUMBITSINBYTE);
@@ -541,7 +536,7 @@ namespace ServiceLibrary
                         ushort u16StdRate;
                         byte u8AR;
                         CMode tMode;
-                        for (indx = 0; indx < 8; indx++)
+                        for (indx = 0; indx < NUMSTDRATES; indx++)
                         {
                             u16StdRate = EdidBlock.byEDID_StandardRates[(uIndx2)];
                             // A slot whose first byte is 1 or 0 is treated as unused, and its
