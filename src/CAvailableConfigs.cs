@@ -233,7 +233,7 @@ namespace ServiceLibrary
                                     //Go through all devices and identify if there is an alternate device
                                     //which could be potentially used for validation purposes
                                     for (u16DeviceIndex = 0;
-                                        u16DeviceIndex < 4; u16DeviceIndex++)
+                                        u16DeviceIndex < CDisplayConfig.MAX_ACTIVE_DISPLAYS; u16DeviceIndex++)
                                     {
                                         //Make sure the device being corrected is not the managed device
                                         if (u16DeviceIndex == u16FixedDevice)
@@ -272,7 +272,7 @@ namespace ServiceLibrary
                                         {
                                             //Yes, there is. Get all required devices and map them to the config
                                             for (int intLoopIndex1 = 0;
-                                                intLoopIndex1 < 4; intLoopIndex1++)
+                                                intLoopIndex1 < CDisplayConfig.MAX_ACTIVE_DISPLAYS; intLoopIndex1++)
                                             {
                                                 // All four device IDs are copied from the first view
                                                 // that keeps the fixed device in place, so every
@@ -308,7 +308,7 @@ namespace ServiceLibrary
                                     else
                                     {
                                         //Get all required devices and map them to the config
-                                        for (int intLoopIndex1 = 0; intLoopIndex1 < 4; intLoopIndex1++)
+                                        for (int intLoopIndex1 = 0; intLoopIndex1 < CDisplayConfig.MAX_ACTIVE_DISPLAYS; intLoopIndex1++)
                                         {
                                             // Last resort: copy the first listed view's devices
                                             // even if this drops u16FixedDevice, so the result is

@@ -10,13 +10,13 @@ namespace ServiceLibrary
         /// <summary>
         /// There are always four display slots, filled by the constructor so they are never null.
         /// </summary>
-        public CDspConfig[] DispCfg = new CDspConfig[4];
+        public CDspConfig[] DispCfg = new CDspConfig[CDisplayConfig.MAX_ACTIVE_DISPLAYS];
 
         public CSystemConfig()
         {
             bIsInvOptimizationReqd = true;
 
-            for (UInt32 i = 0; i < 4; i++)
+            for (UInt32 i = 0; i < CDisplayConfig.MAX_ACTIVE_DISPLAYS; i++)
             {
                 DispCfg[i] = new CDspConfig();
             }
@@ -44,7 +44,7 @@ namespace ServiceLibrary
 
                 if (IsMatched)
                 {
-                    for (i = 0; i < 4; i++)
+                    for (i = 0; i < CDisplayConfig.MAX_ACTIVE_DISPLAYS; i++)
                         {
                             if (CompareConfig.DispCfg[i].DisplayDev.U32DeviceID != DispCfg[i].DisplayDev.U32DeviceID)
                             {
@@ -55,7 +55,7 @@ namespace ServiceLibrary
 
                         if (IsMatched)
                         {
-                            for (i = 0; i < 4; i++)
+                            for (i = 0; i < CDisplayConfig.MAX_ACTIVE_DISPLAYS; i++)
                             {
                                 if (!DispCfg[i].Resolution.Compare(CompareConfig.DispCfg[i].Resolution))
                                 {
@@ -67,7 +67,7 @@ namespace ServiceLibrary
 
                         if (IsMatched)
                         {
-                            for (i = 0; i < 4; i++)
+                            for (i = 0; i < CDisplayConfig.MAX_ACTIVE_DISPLAYS; i++)
                             {
                                 if (CompareConfig.DispCfg[i].DisplayOrientation.Orientation != DispCfg[i].DisplayOrientation.Orientation)
                                 {
@@ -79,7 +79,7 @@ namespace ServiceLibrary
 
                         if (IsMatched)
                         {
-                            for (i = 0; i < 4; i++)
+                            for (i = 0; i < CDisplayConfig.MAX_ACTIVE_DISPLAYS; i++)
                             {
                                 if (!DispCfg[i].Scaling.Compare(CompareConfig.DispCfg[i].Scaling))
                                 {
@@ -90,7 +90,7 @@ namespace ServiceLibrary
                         }
                         if (IsMatched)
                         {
-                            for (i = 0; i < 4; i++)
+                            for (i = 0; i < CDisplayConfig.MAX_ACTIVE_DISPLAYS; i++)
                             {
                                 // Only this side's device decides whether TV parameters are
                                 // compared.
@@ -110,7 +110,7 @@ namespace ServiceLibrary
 
                             if (eViewType.EXTENDED_DESKTOP == OpMode.ViewType)
                             {
-                                for (i = 0; i < 4; i++)
+                                for (i = 0; i < CDisplayConfig.MAX_ACTIVE_DISPLAYS; i++)
                                 {
                                     if (!DispCfg[i].Position.Compare(CompareConfig.DispCfg[i].Position))
                                     {
@@ -143,7 +143,7 @@ namespace ServiceLibrary
                 if (U32DevID != 0)
                 {
                     int i = 0;
-                    for (i = 0; i < 4; i++)
+                    for (i = 0; i < CDisplayConfig.MAX_ACTIVE_DISPLAYS; i++)
                     {
                         if (U32DevID == DispCfg[i].DisplayDev.U32DeviceID)
                         {
