@@ -18,7 +18,7 @@ namespace ServiceLibrary
 
             if (ComparisonData.u32AspectOption == this.u32AspectOption)
             {
-                if (8 == ComparisonData.u32AspectOption)
+                if (Utils.AS_CUSTOM == ComparisonData.u32AspectOption)
                 {
                     if ((ComparisonData.u32DevCurrentXX == this.u32DevCurrentXX) &&
                         (ComparisonData.u32DevCurrentYY == this.u32DevCurrentYY))

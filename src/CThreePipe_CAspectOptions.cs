@@ -39,7 +39,7 @@ namespace ServiceLibrary
                 isCompensationMatched = false;
 
             if (isCompensationMatched && 
-				(8 == compareCompensation.U16Compensation))
+				(Utils.AS_CUSTOM == compareCompensation.U16Compensation))
             {
                 if (compareCompensation.u16CustomX != this.u16CustomX)
                     isCompensationMatched = false;
