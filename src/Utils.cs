@@ -71,8 +71,8 @@ namespace ServiceLibrary
 
         // CUI_GetCurrentConfig operating modes
         public const uint CUIMODE_STANDARD =    0x00000001; //  Operating mode - Standard
-        public const uint CUIMODE_SPIPE_SIM =   0x00000002; //  Operating mode - Clone 
-        public const uint CUIMODE_MPIPE_SIM =   0x00000004; //  Operating mode - Extended Desktop
+        public const uint CUIMODE_SPIPE_SIM =   0x00000002; //  Operating mode - Twin
+        public const uint CUIMODE_MPIPE_SIM =   0x00000004; //  Operating mode - Clone
         public const uint CUIMODE_MDS =         0x00000008; //  Operating mode - ATI Multiview mode
         public const uint CUIMODE_TRIVIEW =     0x00000010; //  Operating mode - Triview
         public const uint CUIMODE_TRIVIEW_CLONE = 0x00000020; // Operating mode - Triview Clone
@@ -761,7 +761,7 @@ namespace ServiceLibrary
         /// <summary>
         /// Defaults to DFP1 until SetHDMIIDs replaces it; the other masks start empty.
         /// </summary>
-        private static uint _HDMIIDs     = 0x00000100; // CUIDEVICE_DFP1
+        private static uint _HDMIIDs     = CUIDEVICE_DFP1;
         private static uint _USBIDs      = 0;
         private static uint _DFPIDs      = 0;
         /// <summary>
@@ -1871,7 +1871,7 @@ namespace ServiceLibrary
             public uint uiLength;
             public bool bR3R0Valid;
             public bool bITContent;
-            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = BAR_INFO_SIZE)]
             public byte[] barInfo;
             public uint dwDeviceID;
             public uint dwActiveFormatAspectRatio;
@@ -1888,7 +1888,7 @@ namespace ServiceLibrary
             public uint dwFlags;
             public void Init()
             {
-                barInfo = new byte[8];
+                barInfo = new byte[BAR_INFO_SIZE];
             }
         }
 
@@ -1901,18 +1901,15 @@ namespace ServiceLibrary
             public CUI_PROFILE_PREFERENCE ProfilePreference;
             public CUI_SYSTEM_CONFIG SystemConfig;
 
-            /// <summary>
-            /// Six color value sets, matching MAX_COLOR_VALUE_ARRAYSIZE.
-            /// </summary>
-            [MarshalAs(UnmanagedType.ByValArray, SizeConst= 6)]
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = MAX_COLOR_VALUE_ARRAYSIZE)]
             internal CUI_COLOR_VALUES[] ColorValues;
             public void Init()
             {
                 SystemConfig = new CUI_SYSTEM_CONFIG();
-                ColorValues = new CUI_COLOR_VALUES[6];
+                ColorValues = new CUI_COLOR_VALUES[MAX_COLOR_VALUE_ARRAYSIZE];
                 // Each entry is set up in place, since indexing a struct array gives the element
                 // itself, not a copy.
-                for (int i = 0; i < 6; i++)
+                for (int i = 0; i < MAX_COLOR_VALUE_ARRAYSIZE; i++)
                 {
                     ColorValues[i].Init();
                 }
