@@ -1762,7 +1762,7 @@ namespace ServiceLibrary
             public bool IsLandscape()
             {
                 bool _result = false;
-                if ((0 == orientation) || (2 == orientation)) // 0 or 2
+                if ((Utils.CUI_ROTATION_0 == orientation) || (Utils.CUI_ROTATION_180 == orientation))
                 {
                     _result = true;
                 } 
@@ -1772,7 +1772,7 @@ namespace ServiceLibrary
             public bool IsPortrait()
             {
                 bool _result = false;
-                if ((1 == orientation) || (4 == orientation)) // 1 or 4
+                if ((Utils.CUI_ROTATION_90 == orientation) || (Utils.CUI_ROTATION_270 == orientation))
                 {
                     _result = true;;
                 }
