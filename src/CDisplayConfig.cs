@@ -35,9 +35,9 @@ namespace ServiceLibrary
                     {
                         configModeArgs.systemTopology.pSafePathInfo[i].dwSourceId = ValTopology.PathInfo[i].U32SourceID;
                         configModeArgs.systemTopology.pSafePathInfo[i].dwTargetId = ValTopology.PathInfo[i].TargetDevice.U32DeviceID;
-                        // Convert.ToUInt32 goes through the enum's numeric value, so the two
-                        // ordinal enums must keep matching numbers.
-                        configModeArgs.systemTopology.pSafePathInfo[i].eImpOrdinal = (CUI_IMP_ORDINAL)(Convert.ToUInt32(ValTopology.PathInfo[i].EImpOrdinal));
+                        // The cast goes through the enum's numeric value, so the two ordinal
+                        // enums must keep matching numbers.
+                        configModeArgs.systemTopology.pSafePathInfo[i].eImpOrdinal = (CUI_IMP_ORDINAL)ValTopology.PathInfo[i].EImpOrdinal;
                     }
 
                     configModeArgs.operation = CUI_VAL_ADV_CFG_MODE_OPERATION.CUI_VAL_ADV_VALIDATE;
@@ -96,7 +96,7 @@ namespace ServiceLibrary
                     {
                         configModeArgs.systemTopology.pSafePathInfo[i].dwSourceId = ValArgs.reqTopology.PathInfo[i].U32SourceID;
                         configModeArgs.systemTopology.pSafePathInfo[i].dwTargetId = ValArgs.reqTopology.PathInfo[i].TargetDevice.U32DeviceID;
-                        configModeArgs.systemTopology.pSafePathInfo[i].eImpOrdinal = (CUI_IMP_ORDINAL)(Convert.ToUInt32(ValArgs.reqTopology.PathInfo[i].EImpOrdinal));
+                        configModeArgs.systemTopology.pSafePathInfo[i].eImpOrdinal = (CUI_IMP_ORDINAL)ValArgs.reqTopology.PathInfo[i].EImpOrdinal;
                         configModeArgs.systemTopology.pSafePathInfo[i].modeInfo.wSourceX = ValArgs.reqTopology.PathInfo[i].currentMode.U16HzRes;
                         configModeArgs.systemTopology.pSafePathInfo[i].modeInfo.wSourceY = ValArgs.reqTopology.PathInfo[i].currentMode.U16VtRes;
                         configModeArgs.systemTopology.pSafePathInfo[i].modeInfo.wRotation = ValArgs.reqTopology.PathInfo[i].currentMode.U16Rotation;
@@ -173,7 +173,7 @@ namespace ServiceLibrary
             IgfxDev DevInstance = IgfxDev.GetDevInstance();
             if (null != DevInstance)
             {
-                Object _ddObj = (Object)devList;
+                Object _ddObj = devList;
                 if (DevInstance.GetDeviceData(Utils.DetectDevice, ref _ddObj))
                 {
                     devList = (Utils.CUI_DETECT_DEVICE)_ddObj;
@@ -194,7 +194,7 @@ namespace ServiceLibrary
             IgfxDev DevInstance = IgfxDev.GetDevInstance();
             if (null != DevInstance)
             {
-                Object _ddObj = (Object)devList;
+                Object _ddObj = devList;
                 if (DevInstance.GetDeviceData(Utils.DetectDevice, ref _ddObj))
                 {
                     devList = (Utils.CUI_DETECT_DEVICE)_ddObj;
@@ -672,7 +672,7 @@ namespace ServiceLibrary
             {
                 try
                 {
-                    Object _ddObj = (Object)_TestConfig;
+                    Object _ddObj = _TestConfig;
                     if (DevInstance.GetDeviceData(Utils.TestConfig, ref _ddObj))
                     {
                         _TestConfig = (Utils.CUI_TEST_CONFIG)_ddObj;
@@ -830,7 +830,7 @@ namespace ServiceLibrary
             {
                 try
                 {
-                    Object _ddObj = (Object)ModeList;
+                    Object _ddObj = ModeList;
                     if (DevInstance.GetDeviceData(Utils.QuadViewMode, ref _ddObj))
                     {
                         ModeList = (Utils.CUIDEVICEMODE_WERROR)_ddObj;
@@ -874,7 +874,7 @@ namespace ServiceLibrary
                     // returned modes against it.
                     devModes.FixedMode.AssignToCOMMode(ref ModeList.FixedMode);
                     
-                    Object _ddObj = (Object)ModeList;
+                    Object _ddObj = ModeList;
                     if (DevInstance.GetDeviceData(Utils.QuadViewMode, ref _ddObj))
                     {
                         ModeList = (Utils.CUIDEVICEMODE_WERROR)_ddObj;
@@ -899,7 +899,7 @@ namespace ServiceLibrary
                             // both.
                             _currtSortedMode.U16PixelDepth |= (ushort)(COMMode.vmPixelDepth >> 2);
                             //((supported BPP >> 2) << 0) or ((supported BPP >> 3 & 0x2 ) << 1)
-                            devModes.u32SupportedBPPs |= (ushort)_currtSortedMode.U16PixelDepth;
+                            devModes.u32SupportedBPPs |= _currtSortedMode.U16PixelDepth;
                             // The supported standard is overwritten by each driver mode of the
                             // same resolution, so the last one listed wins. The list-wide TV
                             // standard mask is OR'd instead.
@@ -963,7 +963,7 @@ namespace ServiceLibrary
                     _VidModeList.dwDeviceModeInfo = QVModeList.u32Flags + 1; /* This is incremented by one because Essentials has 0 indexed Enum (base index = 0) wherease COM has 1 (base index = 1) */
                     QVModeList.VidModeList.Modes.Clear();
 
-                    Object _ddObj = (Object)_VidModeList;
+                    Object _ddObj = _VidModeList;
                     if (DevInstance.GetDeviceData(Utils.QuadViewMode, ref _ddObj))
                     {
                         _VidModeList = (Utils.CUI_QUADVIEW_MODE_LIST)_ddObj;
@@ -1007,7 +1007,7 @@ namespace ServiceLibrary
                     QVModeList.u32SupportedBPPs = 0;
                     QVModeList.SupportedRRList.Clear(); //To remove any garbage
                     
-                    Object _ddObj = (Object)_VidModeList;
+                    Object _ddObj = _VidModeList;
                     Boolean IsIntelaced = false;
                     if (DevInstance.GetDeviceData(Utils.QuadViewMode, ref _ddObj))
                     {
@@ -1026,7 +1026,7 @@ namespace ServiceLibrary
                             // 4 combine to 12 for one resolution.
                             _currtSortedMode.U16PixelDepth |= (ushort)(COMMode.vmPixelDepth >> 2);
                             //((supported BPP >> 2) << 0) or ((supported BPP >> 3 & 0x2 ) << 1)
-                            QVModeList.u32SupportedBPPs |= (ushort)_currtSortedMode.U16PixelDepth;
+                            QVModeList.u32SupportedBPPs |= _currtSortedMode.U16PixelDepth;
                             _currtSortedMode.U32SupportedStandard = COMMode.dwSupportedStandard;
                             QVModeList.u32SupportedTVStds |= COMMode.dwSupportedStandard;
                             IsIntelaced = (COMMode.InterlaceFlag > 0) ? true : false;
@@ -1073,7 +1073,7 @@ namespace ServiceLibrary
                 try
                 {
                     UInt32 _dispCntr = 0;
-                    Object _ddObj = (Object)_SysCfg;
+                    Object _ddObj = _SysCfg;
                     if (DevInstance.GetDeviceData(Utils.CurSysConfig, ref _ddObj))
                     {
                         _SysCfg = (Utils.CUI_SYSTEM_CONFIG)_ddObj;
@@ -1179,7 +1179,7 @@ namespace ServiceLibrary
                     _SysCfg.bIsInvOptimizationReqd = SysConfig.bIsInvOptimizationReqd;
                     _SysCfg.bOnlyDispSettingsChanged = SysConfig.bOnlyDispSettingsChanged;
 
-                    Object _ddObj = (Object)_SysCfg;
+                    Object _ddObj = _SysCfg;
                     if (DevInstance.PutDeviceData(Utils.CurSysConfig, ref _ddObj))
                     {
                         _SysCfg = (Utils.CUI_SYSTEM_CONFIG)_ddObj;
@@ -1203,7 +1203,7 @@ namespace ServiceLibrary
             {
                 try
                 {
-                    devList = (Utils.CUI_DETECT_DEVICE)DevInstance.GetDeviceDataWithoutRef(Utils.DetectDevice, (Object)devList);
+                    devList = (Utils.CUI_DETECT_DEVICE)DevInstance.GetDeviceDataWithoutRef(Utils.DetectDevice, devList);
                     DetectedDevs.U32DeviceID = devList.dwAttachedDevices;
                     returnValue = true;
                 }
@@ -1261,7 +1261,7 @@ namespace ServiceLibrary
                             break;
                     }
 
-                    Object _ddObj = (Object)_scaling;
+                    Object _ddObj = _scaling;
                     if (DevInstance.GetDeviceData(Utils.DisplayCompensation, ref _ddObj))
                     {
                         _scaling = (Utils.CUI_ASPECT_OPTIONS)_ddObj;
@@ -1341,7 +1341,7 @@ namespace ServiceLibrary
                         _scaling.customScalingX.dwCustomActionCurrent = Scaling.customScalingX.u32CustomActionCurrent;
                         _scaling.customScalingY.dwCustomActionCurrent = Scaling.customScalingY.u32CustomActionCurrent;                       
                     }
-                    Object _ddObj = (Object)_scaling;
+                    Object _ddObj = _scaling;
                     if (DevInstance.PutDeviceData(Utils.DisplayCompensation, ref _ddObj))
                     {
                        returnValue = true;
@@ -1364,7 +1364,7 @@ namespace ServiceLibrary
                 try
                 {
                     _deviceInfo.dwDeviceID = DevInfo.DisplayDev.U32DeviceID;
-                    _deviceInfo = (Utils.CUI_DEVICE_INFO)DevInstance.GetDeviceDataWithoutRef(Utils.DeviceInfo, (Object)_deviceInfo);
+                    _deviceInfo = (Utils.CUI_DEVICE_INFO)DevInstance.GetDeviceDataWithoutRef(Utils.DeviceInfo, _deviceInfo);
 
                     DevInfo.bIsAudioSupportedDevice = _deviceInfo.bIsAudioSupportedDevice;
                     DevInfo.bIsCEDevice = _deviceInfo.bIsCEDevice;
@@ -1399,7 +1399,7 @@ namespace ServiceLibrary
                 try
                 {
                     _connectorInfo.dwDeviceID = ConnectorInfo.DisplayDev.U32DeviceID;
-                    Object _ddObj = (Object)_connectorInfo;
+                    Object _ddObj = _connectorInfo;
                     if (DevInstance.GetDeviceData(Utils.ConnectorInfo, ref _ddObj))
                     {
                         _connectorInfo = (Utils.CUI_CONNECTOR_INFO)_ddObj;
@@ -1464,13 +1464,13 @@ namespace ServiceLibrary
                                 _modeInfo.AdvMode.dwVFrontPorch = ModeInfo.AdvMode.U32VFrontPorch;
                                 // The scan rate is sent as hundredths of a hertz, so 59.94 is sent
                                 // as 5994. GetCustomModeTiming divides by 100 to reverse this.
-                                _modeInfo.AdvMode.dwVScanRate = Convert.ToUInt32(ModeInfo.AdvMode.DVScanRate * (double)(100));
+                                _modeInfo.AdvMode.dwVScanRate = Convert.ToUInt32(ModeInfo.AdvMode.DVScanRate * 100);
                                 _modeInfo.AdvMode.dwVSyncWidth = ModeInfo.AdvMode.U32VSyncWidth;
                             }
                             break;
                     }
                     
-                    Object _ddObj = (Object)_modeInfo;
+                    Object _ddObj = _modeInfo;
                     if (DevInstance.PutDeviceData(Utils.AddCustomModes, ref _ddObj))
                     {
                         _modeInfo = (Utils.CUI_ADD_CUSTOM_MODE)_ddObj;
@@ -1508,7 +1508,7 @@ namespace ServiceLibrary
                 {
                     _modeInfo.dwDeviceID = ModeList.DisplayDev.U32DeviceID;
                     _modeInfo.dwFlag = ModeList.U32Flag;
-                    Object _ddObj = (Object)_modeInfo;
+                    Object _ddObj = _modeInfo;
                     if (DevInstance.GetDeviceData(Utils.CustomModeList, ref _ddObj))
                     {
                         _modeInfo = (Utils.CUI_CUSTOM_MODE_LIST)_ddObj;
@@ -1546,7 +1546,7 @@ namespace ServiceLibrary
                     _timingInfo.BasicMode.dwColor = TimingInfo.BasicMode.U32Color;
                     _timingInfo.BasicMode.bScanType = TimingInfo.BasicMode.BScanType;
                     
-                    Object _ddObj = (Object)_timingInfo;
+                    Object _ddObj = _timingInfo;
                     if (DevInstance.GetDeviceData(Utils.CustomModeTiming, ref _ddObj))
                     {
                         _timingInfo = (Utils.CUI_CUSTOM_MODE_TIMING)_ddObj;
@@ -1563,7 +1563,7 @@ namespace ServiceLibrary
                         TimingInfo.AdvMode.U32VFrontPorch = _timingInfo.AdvMode.dwVFrontPorch; 
                         // This reverses the hundredths scaling used when adding a mode, so 5994
                         // from the driver becomes 59.94.
-                        TimingInfo.AdvMode.DVScanRate = _timingInfo.AdvMode.dwVScanRate / (double)(100); 
+                        TimingInfo.AdvMode.DVScanRate = _timingInfo.AdvMode.dwVScanRate / 100.0; 
                         TimingInfo.AdvMode.U32VSyncWidth = _timingInfo.AdvMode.dwVSyncWidth; 
                         _result = true;
                     }
@@ -1598,7 +1598,7 @@ namespace ServiceLibrary
                     }
                     _customModeList.dwTotalModes = (UInt32)_index;
                     
-                    Object _ddObj = (Object)_customModeList;
+                    Object _ddObj = _customModeList;
                     if (DevInstance.PutDeviceData(Utils.CustomModeList, ref _ddObj))
                     {
                         _result = true;
@@ -1624,7 +1624,7 @@ namespace ServiceLibrary
                 {
                     _S3DCapsinfo.dwDeviceUID = S3DCaps.DisplayDev.U32DeviceID;
 
-                    Object _ddObj = (Object)_S3DCapsinfo;
+                    Object _ddObj = _S3DCapsinfo;
                     if (DevInstance.GetDeviceData(Utils.S3DGetCaps, ref _ddObj))
                     {
                         _S3DCapsinfo = (Utils.CUI_S3D_CAPS)_ddObj;
@@ -1687,7 +1687,7 @@ namespace ServiceLibrary
                 Utils.CUI_AVI_INFOFRAME _AVIFrame = new Utils.CUI_AVI_INFOFRAME();
                 _AVIFrame.Init();
                 _AVIFrame.dwDeviceID = hdmiInfo.uiDeviceID;
-                Object _ddObj = (Object)_AVIFrame;
+                Object _ddObj = _AVIFrame;
                _result = DevInstance.GetDeviceData(Utils.AVIFrameInfo, ref _ddObj);
                _AVIFrame = (Utils.CUI_AVI_INFOFRAME)_ddObj;
                 // The fields are copied only when the driver call succeeded and the structure
@@ -1723,7 +1723,7 @@ namespace ServiceLibrary
                 // method returns false without sending anything.
                 if (0 < _AVIFrame.dwFlags)
                 {
-                    Object _ddObj = (Object)_AVIFrame;
+                    Object _ddObj = _AVIFrame;
                     _result = DevInstance.PutDeviceData(Utils.AVIFrameInfo, ref _ddObj);
                 }
 

@@ -191,7 +191,7 @@ namespace ServiceLibrary
 
             private ushort EDIDRevision()
             {
-                return ((ushort) (EdidBlock.byEDID_EDIDVersion[1]));
+                return EdidBlock.byEDID_EDIDVersion[1];
             }
 
             public Boolean IsDigitalDisplayType()
@@ -419,10 +419,10 @@ namespace ServiceLibrary
                     // The byte is treated as a size in centimetres and divided by 2.54 to give
                     // inches. For example, 52 becomes about 20.47. A zero byte gives 0 rather than
                     // failing.
-                    maxsize = (byte) EdidBlock.byEDID_BasicParams[(V1HORIZDIMOFFSET)];
+                    maxsize = EdidBlock.byEDID_BasicParams[(V1HORIZDIMOFFSET)];
                     dHorizontal = maxsize/CMTOINCHESCONVERSIONFACTOR;
 
-                    maxsize = (byte) EdidBlock.byEDID_BasicParams[(VERTDIMOFFSET)];
+                    maxsize = EdidBlock.byEDID_BasicParams[(VERTDIMOFFSET)];
                     dVertical = maxsize/CMTOINCHESCONVERSIONFACTOR;
                     Retval = true;
                 }
@@ -575,13 +575,13 @@ namespace ServiceLibrary
                                             tMode.U16VtRes = Convert.ToUInt16(tMode.U16HzRes*ASPECT_RATIO10_16);
                                         }
                                         break;
-                                    case (byte) 1:
+                                    case 1:
                                         tMode.U16VtRes = Convert.ToUInt16(tMode.U16HzRes*ASPECT_RATIO3_4);
                                         break;
-                                    case (byte) 2:
+                                    case 2:
                                         tMode.U16VtRes = Convert.ToUInt16(tMode.U16HzRes*ASPECT_RATIO4_5);
                                         break;
-                                    case (byte) 3:
+                                    case 3:
                                         tMode.U16VtRes = Convert.ToUInt16(tMode.U16HzRes*ASPECT_RATIO9_16);
                                         break;
                                 }

@@ -232,7 +232,7 @@ namespace ServiceLibrary
                         OutConfiguration.DispCfg[iLoopIndex].Resolution.U16PixelDepth =
                             PathInfo[0].currentMode.U16PixelDepth;
                         OutConfiguration.DispCfg[iLoopIndex].DisplayOrientation.Orientation =
-                                Convert.ToUInt32(PathInfo[0].currentMode.U16Rotation);
+                                PathInfo[0].currentMode.U16Rotation;
                         // Take refresh rate from corresponding individual path config params, 
                         // if it is set, else take it from the master config.
                         if (PathInfo.Count >= iLoopIndex)
@@ -270,14 +270,14 @@ namespace ServiceLibrary
                         OutConfiguration.DispCfg[iLoopIndex].Resolution.U16VtRes =
                             PathInfo[iLoopIndex].currentMode.U16VtRes;
                         OutConfiguration.DispCfg[iLoopIndex].Resolution.U16RefreshRate =
-                            Convert.ToUInt16(PathInfo[iLoopIndex].currentMode.U16RefreshRate);
+                            PathInfo[iLoopIndex].currentMode.U16RefreshRate;
                         OutConfiguration.DispCfg[iLoopIndex].Resolution.BInterlaceFlag =
                             PathInfo[iLoopIndex].currentMode.BInterlaceFlag;
                         OutConfiguration.DispCfg[iLoopIndex].Resolution.U16PixelDepth =
                             PathInfo[iLoopIndex].currentMode.U16PixelDepth;
 
                         OutConfiguration.DispCfg[iLoopIndex].DisplayOrientation.Orientation =
-                                Convert.ToUInt32(PathInfo[iLoopIndex].currentMode.U16Rotation);
+                                PathInfo[iLoopIndex].currentMode.U16Rotation;
                     }
                     
                     // Positions are passed only for extended desktop; other modes leave DispCfg
@@ -294,13 +294,13 @@ namespace ServiceLibrary
                     if (!OutConfiguration.DispCfg[iLoopIndex].DisplayDev.IsTV())
                     {
                         OutConfiguration.DispCfg[iLoopIndex].Scaling.u32AspectOption =
-                            Convert.ToUInt32(PathInfo[iLoopIndex].currentMode.compensationArgs.U16Compensation);
+                            PathInfo[iLoopIndex].currentMode.compensationArgs.U16Compensation;
 
                         OutConfiguration.DispCfg[iLoopIndex].Scaling.u32DevCurrentXX =
-                            Convert.ToUInt32(PathInfo[iLoopIndex].currentMode.compensationArgs.U16CustomX);
+                            PathInfo[iLoopIndex].currentMode.compensationArgs.U16CustomX;
 
                         OutConfiguration.DispCfg[iLoopIndex].Scaling.u32DevCurrentYY =
-                            Convert.ToUInt32(PathInfo[iLoopIndex].currentMode.compensationArgs.U16CustomY);
+                            PathInfo[iLoopIndex].currentMode.compensationArgs.U16CustomY;
                     }
                 }
             }

@@ -1974,7 +1974,7 @@ namespace ServiceLibrary
             public bool GetParentCulture(ref string strCurrentCulture)
             {
                 string s = System.Threading.Thread.CurrentThread.CurrentUICulture.ToString();
-                string strParentCulture = System.Threading.Thread.CurrentThread.CurrentUICulture.Parent.Name.ToString();
+                string strParentCulture = System.Threading.Thread.CurrentThread.CurrentUICulture.Parent.Name;
                 bool bFoundMatch = false;
                 //mapping current culture with list of 2 char culture names
                 int i = 0;
@@ -2075,7 +2075,7 @@ namespace ServiceLibrary
                 // The culture is chosen in this order: UI culture, then system default language,
                 // then the registry FallBackLangID, then parent culture, then en-US. At each step
                 // the resource file name is rebuilt and checked for existence.
-                strCurrentCulture = System.Threading.Thread.CurrentThread.CurrentUICulture.Name.ToString();
+                strCurrentCulture = System.Threading.Thread.CurrentThread.CurrentUICulture.Name;
                 // zh-HK is served with the zh-TW file.
                 if ("zh-HK" == strCurrentCulture)
                 {
@@ -2098,7 +2098,7 @@ namespace ServiceLibrary
                         int id = ServiceLibrary.HelperClasses.Win32API.GetSystemDefaultLangID();
                         // Used only when no file exists for the UI culture.
                         System.Globalization.CultureInfo culture = new System.Globalization.CultureInfo(id);
-                        strCurrentCulture = culture.Name.ToString();
+                        strCurrentCulture = culture.Name;
                         resKeyMachine = systemdir + "/" + resourceDLLName + "." + strCurrentCulture;
                     }
                     bFileExist = System.IO.File.Exists(resKeyMachine + ".resources");
@@ -2179,7 +2179,7 @@ namespace ServiceLibrary
                 try
                 {
                     //Combining strings to get a key for checking language pack customization.
-                    string languageKey = resourcePath + (string)strCurrentCulture;
+                    string languageKey = resourcePath + strCurrentCulture;
                     // The culture-specific subkey is tried first, then the shared resources key. A
                     // null result leaves GetString relying only on the resource file.
                     resourceskey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(languageKey);
