@@ -209,8 +209,7 @@ namespace ServiceLibrary
 
         public Boolean GetIsConfigValid(ref CBasicSystemConfig sysConfig)
         {
-            Boolean isConfigValid = true;
-            return isConfigValid;
+            return true;
         }
 
         public Boolean getGraphicsModes(ref CTopology reqTopology, ref CThreePipe_CSortedModeList reqModeList)
@@ -375,7 +374,6 @@ namespace ServiceLibrary
                     SysTopology.bIsIDDCRotSupported = Convert.ToBoolean(CurConfig.systemTopology.bIsIDDCRotSupported);
                     
                     int PipeIndex = 0;
-                    PipeIndex = 0;
                     SysTopology.PathInfo = new List<CPathInfo>();
                     // The path list is rebuilt from scratch on every call, so stale paths from a
                     // previous configuration never remain.
@@ -878,7 +876,7 @@ namespace ServiceLibrary
                     if (DevInstance.GetDeviceData(Utils.QuadViewMode, ref _ddObj))
                     {
                         ModeList = (Utils.CUIDEVICEMODE_WERROR)_ddObj;
-                        Boolean IsIntelaced = false;
+                        Boolean IsInterlaced = false;
 
                         //Now translate the _VidModeList to devModes.VidModeList
                         for (_index = 0; _index < ModeList.VidModeList.vmlNumModes; _index++)
@@ -905,21 +903,21 @@ namespace ServiceLibrary
                             // standard mask is OR'd instead.
                             _currtSortedMode.U32SupportedStandard = COMMode.dwSupportedStandard;
                             devModes.u32SupportedTVStds |= COMMode.dwSupportedStandard;
-                            IsIntelaced = (COMMode.InterlaceFlag > 0) ? true : false;
+                            IsInterlaced = (COMMode.InterlaceFlag > 0) ? true : false;
 
                             //Scan Rate
                             List<CScanRate> _currentScanRateList = _currtSortedMode.ScanRateList;
                             // A scan rate is added only if that exact (refresh rate, interlaced)
                             // pair is new for this resolution. The global list is checked
                             // separately, so each pair also appears there once.
-                            if (_currentScanRateList.Exists(sRate => sRate.u16RefreshRate == COMMode.vmRefreshRate && sRate.IsInterlaced == IsIntelaced) == false)
+                            if (_currentScanRateList.Exists(sRate => sRate.u16RefreshRate == COMMode.vmRefreshRate && sRate.IsInterlaced == IsInterlaced) == false)
                             {
-                                CScanRate _currtScanRate = new CScanRate(COMMode.vmRefreshRate, IsIntelaced);
+                                CScanRate _currtScanRate = new CScanRate(COMMode.vmRefreshRate, IsInterlaced);
                                 _currtSortedMode.ScanRateList.Add(_currtScanRate);
                                 List<CScanRate> _currentSupportedRRList = devModes.SupportedRRList;
-                                if (_currentSupportedRRList.Exists(sRate => sRate.u16RefreshRate == COMMode.vmRefreshRate && sRate.IsInterlaced == IsIntelaced) == false)
+                                if (_currentSupportedRRList.Exists(sRate => sRate.u16RefreshRate == COMMode.vmRefreshRate && sRate.IsInterlaced == IsInterlaced) == false)
                                 {
-                                    _currtScanRate = new CScanRate(COMMode.vmRefreshRate, IsIntelaced);
+                                    _currtScanRate = new CScanRate(COMMode.vmRefreshRate, IsInterlaced);
                                     devModes.SupportedRRList.Add(_currtScanRate);
                                 }
                             }
@@ -1008,7 +1006,7 @@ namespace ServiceLibrary
                     QVModeList.SupportedRRList.Clear(); //To remove any garbage
                     
                     Object _ddObj = _VidModeList;
-                    Boolean IsIntelaced = false;
+                    Boolean IsInterlaced = false;
                     if (DevInstance.GetDeviceData(Utils.QuadViewMode, ref _ddObj))
                     {
                         _VidModeList = (Utils.CUI_QUADVIEW_MODE_LIST)_ddObj;
@@ -1029,18 +1027,18 @@ namespace ServiceLibrary
                             QVModeList.u32SupportedBPPs |= _currtSortedMode.U16PixelDepth;
                             _currtSortedMode.U32SupportedStandard = COMMode.dwSupportedStandard;
                             QVModeList.u32SupportedTVStds |= COMMode.dwSupportedStandard;
-                            IsIntelaced = (COMMode.InterlaceFlag > 0) ? true : false;
+                            IsInterlaced = (COMMode.InterlaceFlag > 0) ? true : false;
 
                             //Scan Rate
                             List<CScanRate> _currentScanRateList = _currtSortedMode.ScanRateList;
-                            if (_currentScanRateList.Exists(sRate => sRate.u16RefreshRate == COMMode.vmRefreshRate && sRate.IsInterlaced == IsIntelaced) == false)
+                            if (_currentScanRateList.Exists(sRate => sRate.u16RefreshRate == COMMode.vmRefreshRate && sRate.IsInterlaced == IsInterlaced) == false)
                             {
-                                CScanRate _currtScanRate = new CScanRate(COMMode.vmRefreshRate, IsIntelaced);
+                                CScanRate _currtScanRate = new CScanRate(COMMode.vmRefreshRate, IsInterlaced);
                                 _currtSortedMode.ScanRateList.Add(_currtScanRate);
                                 List<CScanRate> _currentSupportedRRList = QVModeList.SupportedRRList;
-                                if (_currentSupportedRRList.Exists(sRate => sRate.u16RefreshRate == COMMode.vmRefreshRate && sRate.IsInterlaced == IsIntelaced) == false)
+                                if (_currentSupportedRRList.Exists(sRate => sRate.u16RefreshRate == COMMode.vmRefreshRate && sRate.IsInterlaced == IsInterlaced) == false)
                                 {
-                                    _currtScanRate = new CScanRate(COMMode.vmRefreshRate, IsIntelaced);
+                                    _currtScanRate = new CScanRate(COMMode.vmRefreshRate, IsInterlaced);
                                     QVModeList.SupportedRRList.Add(_currtScanRate);
                                 }
                             }
@@ -1166,9 +1164,6 @@ namespace ServiceLibrary
                             _SysCfg.DispCfg[_dispCntr].dwAvbStandard = SysConfig.DispCfg[_dispCntr].TVParam.u32AvbStandard;
                             _SysCfg.DispCfg[_dispCntr].dwTvFormat = SysConfig.DispCfg[_dispCntr].TVParam.u32TvFormat;
                             _SysCfg.DispCfg[_dispCntr].dwTvStandard = SysConfig.DispCfg[_dispCntr].TVParam.u32TvStandard;
-                            // This repeats the AVB standard assignment two lines above with the
-                            // same value.
-                            _SysCfg.DispCfg[_dispCntr].dwAvbStandard = SysConfig.DispCfg[_dispCntr].TVParam.u32AvbStandard;
                             _SysCfg.DispCfg[_dispCntr].dwOverScanX = SysConfig.DispCfg[_dispCntr].TVParam.u32OverScanX;
                             _SysCfg.DispCfg[_dispCntr].dwOverScanY = SysConfig.DispCfg[_dispCntr].TVParam.u32OverScanY;
                             _SysCfg.DispCfg[_dispCntr].dwFlags = SysConfig.DispCfg[_dispCntr].TVParam.u32Flags;
@@ -1516,8 +1511,8 @@ namespace ServiceLibrary
                         // repeated calls accumulate entries.
                         for (_index = 0; _index < _modeInfo.dwTotalModes; _index++)
                         {
-                            CBasicCustomMode _custcomMode = new CBasicCustomMode(_modeInfo.Modelist[_index]);
-                            ModeList.Modelist.Add(_custcomMode);
+                            CBasicCustomMode _customMode = new CBasicCustomMode(_modeInfo.Modelist[_index]);
+                            ModeList.Modelist.Add(_customMode);
                         }
                     }
                 }

@@ -306,7 +306,6 @@ namespace ServiceLibrary
                         {
                             String[] subKeys = regKey.GetSubKeyNames();
                             regKey.Close();
-                            regKey = null;
 
                             path += @"\";
                             regKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(path + subKeys[0]);
@@ -676,7 +675,7 @@ namespace ServiceLibrary
                 switch (EDIDVersion())
                 {
                     case VERSION_1:
-                        int U32NumModes, Cnt;
+                        int Cnt;
 
                         Utils.CUI_EDID_MODE eEDIDModes = new Utils.CUI_EDID_MODE();
 
@@ -690,9 +689,7 @@ namespace ServiceLibrary
                                 eEDIDModes = (Utils.CUI_EDID_MODE) modebuffer;
                                 // Read Detailed Block timing modes
 
-                                U32NumModes = eEDIDModes.ulNumOfModes;
-
-                                for (Cnt = 0; Cnt < U32NumModes; Cnt++)
+                                for (Cnt = 0; Cnt < eEDIDModes.ulNumOfModes; Cnt++)
                                 {
                                     {
                                         double DotClkHval;
@@ -700,22 +697,21 @@ namespace ServiceLibrary
                                         // result rounds to the nearest value. The driver's dot clock
                                         // is presumably in hertz, so the quotient comes out near the
                                         // refresh rate in hertz.
-                                        double DotClkHVal = eEDIDModes.stEdidModeInfo[Cnt].dwDotClock +
-                                                            ((double) eEDIDModes.stEdidModeInfo[Cnt].dwHTotal*eEDIDModes.stEdidModeInfo[Cnt].dwVTotal/2.0);
+                                        double DotClkNumer = eEDIDModes.stEdidModeInfo[Cnt].dwDotClock +
+                                                             ((double) eEDIDModes.stEdidModeInfo[Cnt].dwHTotal*eEDIDModes.stEdidModeInfo[Cnt].dwVTotal/2.0);
                                         double DotClkDenom = (double) eEDIDModes.stEdidModeInfo[Cnt].dwHTotal*
                                                              (double) eEDIDModes.stEdidModeInfo[Cnt].dwVTotal;
                                         // With a zero HTotal or VTotal the unscaled numerator is
                                         // used instead, cut down to 16 bits, so it avoids dividing
                                         // by zero but can give a meaningless rate.
                                         if (DotClkDenom != 0)
-                                            DotClkHval = DotClkHVal/DotClkDenom;
+                                            DotClkHval = DotClkNumer/DotClkDenom;
                                         else
-                                            DotClkHval = (ushort) DotClkHVal;
-                                        double t1 = Math.Round(DotClkHval, 2);
+                                            DotClkHval = (ushort) DotClkNumer;
 
                                         // The cast drops the fraction left after rounding to two
                                         // places. With the half added above, 59.94 Hz gives 60.
-                                        ushort uRefR = (ushort) t1;
+                                        ushort uRefR = (ushort) Math.Round(DotClkHval, 2);
                                         ushort XRes = (ushort) eEDIDModes.stEdidModeInfo[Cnt].dwHActive;
                                         ushort YRes = (ushort) eEDIDModes.stEdidModeInfo[Cnt].dwVActive;
                                         ushort Interlaced = (ushort) eEDIDModes.stEdidModeInfo[Cnt].bInterlaced;
@@ -765,9 +761,7 @@ namespace ServiceLibrary
             /// </summary>
             public byte[] GetRawEDID()
             {
-                object EdidMap = EdidBlock;
-                byte[] EDIDArray = Utils.StructToByteArray(EdidMap);
-                return EDIDArray;
+                return Utils.StructToByteArray(EdidBlock);
             }
 
             public CDevice DsiplayDev = new CDevice();

@@ -88,8 +88,7 @@ namespace ServiceLibrary
             U16PixelDepth = 0;
             U32SupportedStandard = 0;
             U32PreferredStandard = 0;
-            // new Boolean() is false.
-            BInterlaceFlag = new Boolean();
+            BInterlaceFlag = false;
         }
 
         /// <summary>

@@ -107,8 +107,7 @@ namespace ServiceLibrary
             // U32NumOfPaths is not updated here.
             for (Int32 jindex = 0; jindex < numofPaths; jindex++)
             {
-                CPathInfo temp = new CPathInfo();
-                this.PathInfo.Add(temp);
+                this.PathInfo.Add(new CPathInfo());
             }
             return true;
         }

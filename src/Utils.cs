@@ -1950,7 +1950,6 @@ namespace ServiceLibrary
                 DisplayProfile.Init();
                 MediaProfile = new CUI_MEDIA_PROFILE_DATA();
                 MediaProfile.Init();
-                MediaProfile = new CUI_MEDIA_PROFILE_DATA();
             }
         }
         internal struct CUI_QUERY_PROFILE_INFO
@@ -1973,7 +1972,6 @@ namespace ServiceLibrary
 
             public bool GetParentCulture(ref string strCurrentCulture)
             {
-                string s = System.Threading.Thread.CurrentThread.CurrentUICulture.ToString();
                 string strParentCulture = System.Threading.Thread.CurrentThread.CurrentUICulture.Parent.Name;
                 bool bFoundMatch = false;
                 //mapping current culture with list of 2 char culture names
