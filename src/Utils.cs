@@ -334,9 +334,6 @@ namespace ServiceLibrary
         public const int CUI_BASIC_PERFORMANCE = 0;
         public const int CUI_BASIC_BALANCE = 1;
         public const int CUI_BASIC_QUALITY = 2;
-        /// <summary>
-        /// 3 is the custom setting; the existing note says a "Low" value must not take its place.
-        /// </summary>
         public const int CUI_BASIC_CUSTOM = 3;	//"Low" value should not be used.New value =3
 
         //Value for VertexProcessing
@@ -1573,9 +1570,6 @@ namespace ServiceLibrary
         {
             public CUIDriver_ERROR ErrorInfo;
             public uint dwDevice;
-            /// <summary>
-            /// The existing note says this must be 2 to retrieve detailed timing.
-            /// </summary>
             public uint dwEDIDBlock;	//Basic EDID has 2 containts. Defaults to 1.Must be set to 2 to retrieve Detailed Timing.
             public ushort EDIDVersion;	//returns 0x0100 for 1.0 and 0x0103 for 1.3.
             public EDIDDATA_V1 Edid;
