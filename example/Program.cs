@@ -42,7 +42,7 @@ namespace Example
 
             Utils.CUI_SYSTEM_CONFIG config = new Utils.CUI_SYSTEM_CONFIG();
             config.Init();
-            config.dwOpMode = 8;
+            config.dwOpMode = Utils.CUIMODE_MDS;
             config.DispCfg[0] = new Utils.CUI_DISPLAY_CONFIG { dwDisplayDev = Utils.CUIDEVICE_LFP1, Resolution = Mode(1366, 768, 60), iRight = 1366, iBottom = 768 };
             config.DispCfg[1] = new Utils.CUI_DISPLAY_CONFIG { dwDisplayDev = Utils.CUIDEVICE_DFP1, Resolution = Mode(1920, 1200, 60), iLeft = 1366, iRight = 3286, iBottom = 1200 };
             DisplayDriver.Hold(Utils.CurSysConfig, config);
@@ -50,7 +50,7 @@ namespace Example
             {
                 systemTopology = new CUI_SYSTEM_TOPOLOGY
                 {
-                    dwOpMode = 8, dwNumOfPaths = 2,
+                    dwOpMode = Utils.CUIMODE_MDS, dwNumOfPaths = 2,
                     pSafePathInfo = new[] { Path(Utils.CUIDEVICE_LFP1, CUI_IMP_ORDINAL.CUI_IMP_ORDINAL_PRIMARY, 0, 1366, 768), Path(Utils.CUIDEVICE_DFP1, CUI_IMP_ORDINAL.CUI_IMP_ORDINAL_SECONDARY, 1366, 1920, 1200) }
                 }
             });
