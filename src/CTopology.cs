@@ -182,7 +182,7 @@ namespace ServiceLibrary
             object objReturnObject = null;
 
             //The memory stream aids in the copying exercise
-            using (MemoryStream objPassbyref = new MemoryStream())
+            using (MemoryStream objMemoryStream = new MemoryStream())
             {
                 //Create a binary formatter to do the required serialization
                 BinaryFormatter objSerializer =
@@ -190,17 +190,17 @@ namespace ServiceLibrary
 
                 //Let us serialize the object being passed by reference into a serialized stream identified by
                 //the memory stream.
-                objSerializer.Serialize(objPassbyref, obj);
+                objSerializer.Serialize(objMemoryStream, obj);
 
                 //The current position should be the beginning of the memory stream - since, de-serialization is 
                 //a sequential operation
-                objPassbyref.Position = 0;
+                objMemoryStream.Position = 0;
 
                 //Extract back the object from the serialized object
-                objReturnObject = objSerializer.Deserialize(objPassbyref);
+                objReturnObject = objSerializer.Deserialize(objMemoryStream);
 
                 //Book end opening of the stream with a bookend closure at the end of the using block
-                objPassbyref.Close();
+                objMemoryStream.Close();
             }
 
             //Return the necessary result
